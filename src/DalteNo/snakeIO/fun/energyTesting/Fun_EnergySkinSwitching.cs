@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Assets.com.DalteNo.snakeIO.fun.energyTesting
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Fun_EnergySkinSwitching : MonoBehaviour
+    {
+
+        
+    }
+}

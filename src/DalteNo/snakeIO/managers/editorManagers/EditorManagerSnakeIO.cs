@@ -1,0 +1,14 @@
+using Assets.com.cyborgAssets.utility.cameraUtil;
+using UnityEngine;
+
+namespace Assets.com.DalteNo.snakeIO.managers.editorManagers
+{
+    /// <summary>
+    /// Holder component; it has no members.
+    /// </summary>
+    public class EditorManagerSnakeIO : MonoBehaviour
+    {
+        
+
+    }
+}

@@ -1,0 +1,9 @@
+using Assets.com.cyborgAssets.localization;
+using UnityEngine;
+
+namespace Assets.com.DalteNo.snakeIO.managers.localization
+{
+    public class LocalizationManagerSnakerIO : MonoBehaviour
+    {
+    }
+}
