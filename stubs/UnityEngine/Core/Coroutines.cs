@@ -1,0 +1,176 @@
+// Stand-in for the Unity engine: coroutines (yield null, WaitForSeconds and their kin, nested routines)
+// and Invoke, run in the player loop after Update.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal MonoBehaviour owner;
+        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
+        internal object waitingFor;
+        internal float resumeAt;
+        internal bool realtime;
+        internal bool done;
+    }
+
+    public class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        readonly float until;
+        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
+        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public void Reset() { }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return !predicate(); } }
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return predicate(); } }
+    }
+}
+
+namespace UnityEngine.StandIn
+{
+    internal static class Coroutines
+    {
+        static readonly List<Coroutine> running = new List<Coroutine>();
+
+        public static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
+        {
+            if (routine == null) return null;
+            var co = new Coroutine { owner = owner, routine = routine };
+            co.stack.Push(routine);
+            running.Add(co);
+            Step(co, false);
+            return co;
+        }
+
+        public static void Stop(Coroutine co)
+        {
+            if (co == null) return;
+            co.done = true;
+            running.Remove(co);
+        }
+
+        public static void Stop(MonoBehaviour owner, IEnumerator routine)
+        {
+            foreach (Coroutine co in running.Where(c => c.owner == (object)owner && c.routine == routine).ToArray()) Stop(co);
+        }
+
+        public static void StopAll(MonoBehaviour owner)
+        {
+            if (ReferenceEquals(owner, null)) return;
+            foreach (Coroutine co in running.Where(c => ReferenceEquals(c.owner, owner)).ToArray()) Stop(co);
+        }
+
+        public static void Clear() { running.Clear(); }
+
+        public static void Run(bool endOfFrame)
+        {
+            foreach (Coroutine co in running.ToArray())
+            {
+                if (co.done) continue;
+                if (co.owner.isDestroyed || !co.owner.gameObject.activeInHierarchy) { Stop(co); continue; }
+                bool waitsForEnd = co.waitingFor is WaitForEndOfFrame;
+                if (waitsForEnd != endOfFrame) continue;
+                if (!Ready(co)) continue;
+                Step(co, true);
+            }
+        }
+
+        static bool Ready(Coroutine co)
+        {
+            object w = co.waitingFor;
+            if (w is WaitForSeconds) return Time.time >= co.resumeAt;
+            if (w is Coroutine inner) return inner.done;
+            return true;
+        }
+
+        static void Step(Coroutine co, bool resumed)
+        {
+            while (co.stack.Count > 0)
+            {
+                IEnumerator top = co.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Engine.ReportException(e); Stop(co); return; }
+                if (!more) { co.stack.Pop(); continue; }
+                object y = top.Current;
+                co.waitingFor = y;
+                if (y is WaitForSeconds wfs) { co.resumeAt = Time.time + wfs.seconds; return; }
+                if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
+                if (y is CustomYieldInstruction custom) { co.stack.Push(custom); co.waitingFor = null; return; }
+                return;
+            }
+            co.done = true;
+            running.Remove(co);
+        }
+    }
+
+    internal static class Invokes
+    {
+        sealed class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
+
+        static readonly List<Pending> pending = new List<Pending>();
+
+        public static void Add(MonoBehaviour owner, string method, float delay, float repeat)
+        {
+            pending.Add(new Pending { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+        }
+
+        public static void Cancel(MonoBehaviour owner, string method)
+        {
+            pending.RemoveAll(p => ReferenceEquals(p.owner, owner) && (method == null || p.method == method));
+        }
+
+        public static bool IsInvoking(MonoBehaviour owner, string method)
+        {
+            return pending.Any(p => ReferenceEquals(p.owner, owner) && p.method == method);
+        }
+
+        public static void Clear() { pending.Clear(); }
+
+        public static void Run()
+        {
+            foreach (Pending p in pending.ToArray())
+            {
+                if (p.owner.isDestroyed) { pending.Remove(p); continue; }
+                if (Time.time < p.at || !p.owner.gameObject.activeInHierarchy) continue;
+                if (p.repeat > 0f) p.at += p.repeat;
+                else pending.Remove(p);
+                Messages.Send(p.owner, p.method, null);
+            }
+        }
+    }
+}

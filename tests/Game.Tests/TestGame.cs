@@ -1,0 +1,21 @@
+using System;
+using System.IO;
+using Game.Run;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Options for a test's start: a fresh data folder of its own and no console output.</summary>
+    public static class TestGame
+    {
+        public static Options Options(params string[] args)
+        {
+            Options o = Game.Run.Options.Parse(args);
+            o.DataDir = Path.Combine(Path.GetTempPath(), "snake-tests", Guid.NewGuid().ToString("N"));
+            UnityEngine.StandIn.Engine.LogWriter = null;
+            return o;
+        }
+    }
+}
