@@ -174,8 +174,8 @@ namespace UnityEngine.StandIn
         internal static void HierarchyActiveChanged(GameObject go, bool nowActive)
         {
             if (go.isPrefabAsset || IsInPrefab(go)) return;
-            var nodes = new List<GameObject>();
-            CollectActiveSelf(go, nodes);
+            var nodes = new List<GameObject> { go };
+            foreach (Transform child in go.transformMine.children.ToArray()) CollectActiveSelf(child.gameObject, nodes);
             foreach (GameObject node in nodes)
             {
                 foreach (Component c in node.components.ToArray())
