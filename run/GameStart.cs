@@ -1,17 +1,23 @@
 // The start: plays the engine's part. Registers the build's scenes, runs the player loop, delivers the
 // player's input and prints what the screen shows.
 using System;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 
 namespace Game.Run
 {
     public static class GameStart
     {
+        static Joystick heldJoystick;
+
         /// <summary>A fresh engine, the options applied, scene 0 loaded and one second run.</summary>
         public static void Boot(Options options)
         {
             Engine.Reset();
+            heldJoystick = null;
             Application.persistentDataPath = options.DataDir;
             UnityEngine.Random.InitState(options.Seed);
             SceneRegistry.Register(0, "InitScene", InitScene.Build);
@@ -24,9 +30,104 @@ namespace Game.Run
         {
             switch (step[0])
             {
-                case "wait": Engine.RunSeconds(float.Parse(step[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "wait": Engine.RunSeconds(Number(step[1])); break;
+                case "click": Click(step[1]); break;
+                case "type": TypeText(step[1], string.Join(" ", step.Skip(2))); break;
+                case "tap": Tap(); break;
+                case "steer": Steer(Number(step[1]), Number(step[2])); break;
+                case "pause":
+                    Messages.Broadcast("OnApplicationPause", true);
+                    Messages.Broadcast("OnApplicationPause", false);
+                    Engine.Frame();
+                    break;
                 default: throw new ArgumentException("Unknown step: " + string.Join(" ", step));
             }
+        }
+
+        static float Number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
+        /// <summary>Presses the active, interactable button whose object is named so, then runs a frame.</summary>
+        static void Click(string name)
+        {
+            Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable);
+            if (button == null) Engine.Log("click: no active, interactable button named " + name);
+            else button.onClick.Invoke();
+            Engine.Frame();
+        }
+
+        /// <summary>Enters the text in the active input field named so and ends the edit, then runs a frame.</summary>
+        static void TypeText(string name, string text)
+        {
+            InputField field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.name == name && f.interactable);
+            if (field == null) Engine.Log("type: no active input field named " + name);
+            else
+            {
+                field.text = text;
+                field.onEndEdit.Invoke(text);
+            }
+            Engine.Frame();
+        }
+
+        /// <summary>A finger down for one frame and up for the next in the middle of the screen, through Input and the
+        /// pointer handlers of the active UI (the joystick aside: a tap doesn't steer).</summary>
+        static void Tap()
+        {
+            var middle = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+            var data = new PointerEventData(null) { position = middle };
+            Input.SetPointer(true, middle);
+            foreach (IPointerDownHandler h in Handlers<IPointerDownHandler>()) Deliver(() => h.OnPointerDown(data));
+            Engine.Frame();
+            Input.SetPointer(false, middle);
+            foreach (IPointerUpHandler h in Handlers<IPointerUpHandler>()) Deliver(() => h.OnPointerUp(data));
+            Engine.Frame();
+        }
+
+        static void Deliver(Action call)
+        {
+            try { call(); }
+            catch (Exception e) { Engine.ReportException(e); }
+        }
+
+        static T[] Handlers<T>()
+        {
+            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => !(m is Joystick)).OfType<T>().ToArray();
+        }
+
+        /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it; (0, 0) lets go.
+        /// The game turns the stick's (h, v) into camera.right * h + camera.forward * v on the ground, so the screen
+        /// direction is solved from those two axes.</summary>
+        static void Steer(float x, float z)
+        {
+            if (x == 0f && z == 0f)
+            {
+                if (heldJoystick != null) heldJoystick.OnPointerUp(new PointerEventData(null));
+                heldJoystick = null;
+                Engine.Frame();
+                return;
+            }
+            GameObject tagged = GameObject.FindGameObjectWithTag("Joystick");
+            Joystick joystick = tagged != null ? tagged.GetComponent<Joystick>() : UnityEngine.Object.FindObjectOfType<Joystick>();
+            if (joystick == null)
+            {
+                Engine.Log("steer: no active joystick");
+                return;
+            }
+            Vector2 centre = joystick.transform.position;
+            if (heldJoystick != joystick)
+            {
+                joystick.OnPointerDown(new PointerEventData(null) { position = centre });
+                heldJoystick = joystick;
+            }
+            var screenDir = new Vector2(x, z);
+            Camera cam = Camera.main;
+            if (cam != null)
+            {
+                Vector3 r = cam.transform.right, f = cam.transform.forward;
+                float det = r.x * f.z - f.x * r.z;
+                if (Mathf.Abs(det) > 1e-4f) screenDir = new Vector2((x * f.z - f.x * z) / det, (r.x * z - x * r.z) / det);
+            }
+            joystick.OnDrag(new PointerEventData(null) { position = centre + screenDir.normalized * joystick.handleRange });
+            Engine.Frame();
         }
     }
 }

@@ -9,12 +9,12 @@ namespace Game.Run
         {
             Options options = Options.Parse(args);
             GameStart.Boot(options);
-            Screen.Print();
+            ScreenPrint.Print();
             foreach (string[] step in options.Steps)
             {
                 Console.WriteLine("> " + string.Join(" ", step));
                 GameStart.RunStep(step);
-                Screen.Print();
+                ScreenPrint.Print();
             }
             return Engine.Exceptions.Count == 0 ? 0 : 1;
         }
