@@ -172,6 +172,7 @@ namespace Game.Run
             {
                 GameObject arrow = GameScene.Go("Arrow", root.transform, position);
                 refs.snakeArrowController = arrow.AddComponent<SnakeArrowController>();
+                refs.snakeArrowController.snakeRefsCore = refs;
                 refs.snakeArrowController.arrowBody = Child(arrow.transform, "ArrowBody", new Vector3(0f, 0f, 1.5f));
             }
 
@@ -210,8 +211,8 @@ namespace Game.Run
             SnakeModule module = refs.snakeModule = root.AddComponent<SnakeModule>();
             module.snakeRefsCore = refs;
             module.beginSize = 6;
-            module.headPoint = Child(root.transform, "HeadPoint", position);
-            module.pointToLookAtGradually = Child(root.transform, "PointToLookAt", position);
+            module.headPoint = GameScene.Go("HeadPoint", root.transform, position).transform;
+            module.pointToLookAtGradually = GameScene.Go("PointToLookAt", root.transform, position).transform;
             module.pointToLookAtGradually.rotation = Quaternion.Euler(0f, yaw, 0f);
 
             refs.snakeSizeModule = root.AddComponent<SnakeSizeModule>();
@@ -259,17 +260,16 @@ namespace Game.Run
             Transform anchors = GameScene.Go("Parts", m.root.transform, origin).transform;
             for (int i = 0; i <= m.refs.snakeModule.beginSize; i++)
             {
-                Transform anchor = Child(anchors, "Part" + i, origin + new Vector3(0f, 0f, -i));
-                Child(anchor, "EditorPart", anchor.position);
+                Transform anchor = GameScene.Go("Part" + i, anchors, origin + new Vector3(0f, 0f, -i)).transform;
+                Child(anchor, "EditorPart", Vector3.zero);
                 m.animator.bodyPartsParents.Add(anchor);
                 m.skinModule.bodyPartsList.Add(anchor);
             }
-            m.skinModule.menuSnakeManager = null;
             m.skinModule.snakeRefsCore = m.refs;
             m.skinModule.snakePartsParent = anchors;
             m.skinModule.headTransform = m.animator.bodyPartsParents[0];
-            m.skinModule.pointToLookAt = Child(m.root.transform, "PointToLookAt", origin + new Vector3(0f, 0f, 2f));
-            m.animator.headRightPoint = Child(m.root.transform, "HeadRightPoint", origin + new Vector3(1.5f, 0f, 0f));
+            m.skinModule.pointToLookAt = GameScene.Go("PointToLookAt", m.root.transform, origin + new Vector3(0f, 0f, 2f)).transform;
+            m.animator.headRightPoint = GameScene.Go("HeadRightPoint", m.root.transform, origin + new Vector3(1.5f, 0f, 0f)).transform;
             m.animator.duration = 1f;
             m.animator.zeroZ = true;
             m.animator.ease = DG.Tweening.Ease.InOutSine;
