@@ -1,7 +1,9 @@
 // The start: plays the engine's part. Registers the build's scenes, runs the player loop, delivers the
 // player's input and prints what the screen shows.
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
@@ -17,13 +19,40 @@ namespace Game.Run
         public static void Boot(Options options)
         {
             Engine.Reset();
+            GameStatics.Restore();
             heldJoystick = null;
             Application.persistentDataPath = options.DataDir;
+            foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
             UnityEngine.Random.InitState(options.Seed);
             SceneRegistry.Register(0, "InitScene", InitScene.Build);
             SceneRegistry.Register(1, "GameScene", GameScene.Build);
             SceneRegistry.LoadNow(0);
             Engine.RunSeconds(1f);
+        }
+
+        /// <summary>The game's static fields back at their first values at each boot, as in a fresh process (tests
+        /// boot many times in one).</summary>
+        static class GameStatics
+        {
+            static List<KeyValuePair<FieldInfo, object>> initial;
+
+            public static void Restore()
+            {
+                if (initial == null)
+                {
+                    initial = new List<KeyValuePair<FieldInfo, object>>();
+                    foreach (Type t in typeof(Assets.com.DalteNo.snakeIO.managers.InitSceneManaber).Assembly.GetTypes())
+                    {
+                        if (t.ContainsGenericParameters) continue;
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        {
+                            if (!f.IsLiteral && !f.IsInitOnly) initial.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+                        }
+                    }
+                    return;
+                }
+                foreach (var field in initial) field.Key.SetValue(null, field.Value);
+            }
         }
 
         public static void RunStep(string[] step)
