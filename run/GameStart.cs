@@ -20,6 +20,10 @@ namespace Game.Run
             heldJoystick = null;
             Application.persistentDataPath = options.DataDir;
             UnityEngine.Random.InitState(options.Seed);
+            VoodooSauce.Cohort = options.Cohort;
+            VoodooSauce.RewardedAdAvailable = options.Ad != "none";
+            VoodooSauce.RewardedAdWatched = options.Ad == "watched";
+            foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
             SceneRegistry.Register(0, "InitScene", InitScene.Build);
             SceneRegistry.Register(1, "GameScene", GameScene.Build);
             SceneRegistry.LoadNow(0);
