@@ -47,7 +47,7 @@ namespace Assets.com.cyborgAssets.shop
         private void OnUnlockedNewItem(ShopSingleItem _shopSingleItem)
         {
             
-            ClaireSFX.TryPlayImportantSFX(SFXCollection2D.instance.newCharacter_moveItRight);
+            ClaireSFX.TryPlayImportantSFX(SFXCollection2D.instance.newCharacter_moveItRight, sfx.ClairePriority.NEW_CHARACTER);
         }
     }
 }

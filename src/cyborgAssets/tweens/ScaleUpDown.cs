@@ -118,6 +118,11 @@ namespace Assets.com.cyborgAssets.tweens
             transform.localScale = scale;
         }
 
+        public void ResetScaleAndStartAnimation()
+        {
+            ResetScaleAndStartAnimation(deactivationCount);
+        }
+
         /// <summary>
         /// Call this to start the animation
         /// </summary>

@@ -101,7 +101,7 @@ namespace Assets.com.DalteNo.snakeIO.managers {
 			}
 
 			for (int i = 0; i < allPlayers.Count; i++) {
-				if (allPlayers[i].playerType == PlayerType.Local) {
+				if (allPlayers[i].playerType == PlayerType.LocalPlayer) {
 					playerPosition = i;
 				}
 

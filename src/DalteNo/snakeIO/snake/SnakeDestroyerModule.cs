@@ -224,12 +224,12 @@ public class SnakeDestroyerModule : MonoBehaviour
 
         }
 
-        if (snakeRefsCore.playerType == PlayerType.PLAYER)
+        if (snakeRefsCore.playerType == PlayerType.LocalPlayer)
         {
             CameraFollowCyborg.instance.ShakeCameraLoss();
         }
 
-        if (snakeRefsCore.playerType == PlayerType.PLAYER)
+        if (snakeRefsCore.playerType == PlayerType.LocalPlayer)
         {
             // Saves only for the player type; AI deaths change nothing that needs to persist.
             ManagersRefs.instance.saveManagerSnakeIO.SaveAllData();
@@ -270,7 +270,7 @@ public class SnakeDestroyerModule : MonoBehaviour
             {
                 OneMethodGUILevelProgressBar.instance.HideGUI();
                 OMGUI_SnakeIO_InGameScoreBoard.instance.HideGUI();
-                OMGuiSnakeIOMainMenu.instance.ShowGUI(bestProgressString, playerName, bestProgressRatio);
+                OMGuiSnakeIOMainMenu.instance.ShowGUI(bestProgressString, playerName, bestProgressRatio, null);
                 ManagersRefs.instance.tipsManagerSnakeIO.ShowNextLabel();
                 ManagersRefs.instance.menuSnakeManager.ShowMenuSnakeActions();
             });

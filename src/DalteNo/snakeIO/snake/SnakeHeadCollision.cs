@@ -99,7 +99,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
                     // Hitting another snake's front head collider kills this snake, and the other
                     // snake is passed in as the killer.
                     snakeHeadModule.snakeRefsCore.SnakeDestroyerModule.DestroySnakeAndRespawnPlayerActions(
-                        wasAnotherSnakeAKiller: true, snakeHeadFrontCollider.snakeRefsCore);
+                        createEnergy: true, snakeHeadFrontCollider.snakeRefsCore);
 
                     break;
                 case "HeadBackCollider":
@@ -117,7 +117,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
                     }
 
                     snakeHeadModule.snakeRefsCore.SnakeDestroyerModule.DestroySnakeAndRespawnPlayerActions(
-                        wasAnotherSnakeAKiller: true, snakeHeadBackCollider.snakeRefsCore);
+                        createEnergy: true, snakeHeadBackCollider.snakeRefsCore);
 
                     break;
                 case "SnakeBodyPart":
@@ -137,7 +137,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
                     // Touching any part of another snake's body kills this snake. The body part's
                     // owner is credited as the killer.
                     snakeHeadModule.snakeRefsCore.SnakeDestroyerModule.DestroySnakeAndRespawnPlayerActions(
-                        wasAnotherSnakeAKiller: true, snakeBodyPart.snakeRefsCore);
+                        createEnergy: true, snakeBodyPart.snakeRefsCore);
 
                     break;
 
@@ -173,13 +173,13 @@ namespace Assets.com.DalteNo.snakeIO.snake
                             // The pop-up text is "+" followed by the points, for example "+5" for
                             // 5 points.
                             OneMethodGUIScoreUpCanvas.instance.ShowScoreUpViewPort(
-                           viewPortPosition: this.scoreUpViewportPosition,
-                           scoreUpNamePrefixString: string.Empty,
-                           scoreUpValuePostFixString: "+" + points.ToString(),
-                           deltaMovement: this.deltaMovement,
-                           duration: this.duration,
-                           stillDuration: this.stillDuration,
-                           transferCallbacksToNextScoreup: false
+                           viewPort: this.scoreUpViewportPosition,
+                           _label: string.Empty,
+                           _score: "+" + points.ToString(),
+                           _deltaMovement: this.deltaMovement,
+                           _movementDuration: this.duration,
+                           _stillDuration: this.stillDuration,
+                           moveDown: false
                            );
                         }
 

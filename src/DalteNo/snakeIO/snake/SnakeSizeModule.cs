@@ -135,7 +135,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
                 snakeRefsCore.snakeModule_MoveHeadOnly.spawnDistance += relativePointsCounter * snakeRefsCore.snakeModule_MoveHeadOnly.spawnDistanceIncrement;
                 
                 //Modify FOV (inverse)
-                if(snakeRefsCore.playerType == global::PlayerType.LOCAL)
+                if(snakeRefsCore.playerType == PlayerType.LocalPlayer)
                 {
                     // cameraZTranslationIncrement defaults to negative, so this counter falls and
                     // stays below maxCameraDistance as the camera moves back.
@@ -174,7 +174,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
                 // gives 2 * speedIncrement.
                 float relativePointsCounter = (float)speedPointsCounter / pointsPerSpeedIncrement;
                 float additionalSpeed = relativePointsCounter * speedIncrement;
-                if (snakeRefsCore.playerType == global::PlayerType.AI)
+                if (snakeRefsCore.playerType == PlayerType.AI)
                 {
                     additionalSpeed = relativePointsCounter * speedIncrement_AI_AI_AI_AI_AI_AI;
                 }
@@ -311,7 +311,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
             snakeRefsCore.snakeModule_MoveHeadOnly.spawnDistance = snakeRefsCore.snakeModule_MoveHeadOnly.spawnDistanceAwake;
 
             //Reset FOV 
-            if (snakeRefsCore.playerType == global::PlayerType.LOCAL)
+            if (snakeRefsCore.playerType == PlayerType.LocalPlayer)
             {
                 Assets.com.cyborgAssets.camera.CameraFollowCyborg.instance.ResetOffsetAndReposition();
                 cameraTranslationCounter = 0;
@@ -444,7 +444,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
             {
                 positions[i - energySpawnStartIndex] = snakeParts[i].position;
             }
-            ManagersRefs.instance.EnergySpawnManager.SpawnEnergyRandomizePosition(instantSpawn: true, positions);
+            ManagersRefs.instance.EnergySpawnManager.SpawnEnergyRandomizePosition(doubleEnergy: true, positions);
         }
 
         [EditorButton]

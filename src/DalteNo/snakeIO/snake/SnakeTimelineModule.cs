@@ -113,7 +113,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
             // does not drag the body across the map.
             if (distance > 5)
             {
-                snakeRefsCore.snakeModule.Move(timelinePosition, prioritizeHeadPosition: false, teleport: true);
+                snakeRefsCore.snakeModule.MoveSnakeToImmediate(timelinePosition);
             }
         }
 

@@ -100,7 +100,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
 
         public void MoveForward()
         {
-            snakeRefsCore.snakeModule.MoveForward(isPlayer: false);
+            snakeRefsCore.snakeModule.MoveForward();
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
 
                 // Right side clear: turn right in normal mode, or left in random mode. Each left
                 // turn adds to rotatedLeftCount and each right turn takes from it.
-                snakeRefsCore.snakeModule.Move(destinationPointToRotateTowardsForward, updateBoostValue: false, isPlayer: false);
+                snakeRefsCore.snakeModule.Move(destinationPointToRotateTowardsForward);
 
                 return true;
             }
@@ -239,7 +239,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
                 rotatedLeftCount--;
                 destinationPointToRotateTowardsBack = GetPointMoveRight();
             }
-            snakeRefsCore.snakeModule.Move(destinationPointToRotateTowardsBack, updateBoostValue: false, isPlayer: false);
+            snakeRefsCore.snakeModule.Move(destinationPointToRotateTowardsBack);
 
             return true;
         }
@@ -281,7 +281,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
                     // head.
                     var dir = raycastHit.normal * 50;
                     dir.y = 0;
-                    snakeRefsCore.snakeModule.Move(dir, updateBoostValue: false, isPlayer: false);
+                    snakeRefsCore.snakeModule.Move(dir);
                     break;
                 }
             }

@@ -84,7 +84,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
                 return;
             }
 
-            snakeAIModule.snakeRefsCore.snakeModule.Move(pointToLookAt, updateBoostValue: false, isPlayer: false);
+            snakeAIModule.snakeRefsCore.snakeModule.Move(pointToLookAt);
         }
 
         public void Exit()

@@ -52,7 +52,7 @@ namespace Assets.com.cyborgAssets.packs.ioPack.eat
             // Humans pass 3 and AI pass 0 as the start index. This is the same argument form
             // IOEater passes with indexInArray.
             int sizeToCut = 0;
-            if (snakeRefsCore.playerType == PlayerType.Human)
+            if (snakeRefsCore.playerType == PlayerType.LocalPlayer)
             {
                 sizeToCut = 3;
             }

@@ -60,7 +60,7 @@ namespace Assets.com.cyborgAssets.packs.ioPack.player
             snakeRefsCore.snakeSizeModule.IncreaseSizAndLengthUsingPoints(pointsToAdd);
 
             // Only the human player's score reaches the progress manager.
-            if (snakeRefsCore.playerType == Assets.com.DalteNo.snakeIO.snake.PlayerType.Human)
+            if (snakeRefsCore.playerType == Assets.com.DalteNo.snakeIO.snake.PlayerType.LocalPlayer)
                 ManagersRefs.instance.progressAndScoreManager.UpdatePlayerScore(_points);
         }
     [EditorButton]

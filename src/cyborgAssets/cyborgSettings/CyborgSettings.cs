@@ -1,0 +1,10 @@
+namespace Assets.com.cyborgAssets.cyborgSettings
+{
+    /// <summary>
+    /// Player settings shared by the library's parts.
+    /// </summary>
+    public static class CyborgSettings
+    {
+        public static bool isVibrationOn = true;
+    }
+}
