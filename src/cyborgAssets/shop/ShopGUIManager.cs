@@ -1,4 +1,3 @@
-using Assets.DalteNo.CodeDocumentation.Annotations;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.DalteNo.CodeDocumentation.Annotations;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

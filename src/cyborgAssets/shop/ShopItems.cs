@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System;
 using Assets.com.cyborgAssets.cyborgSettings;
 using Assets.com.cyborgAssets.gui.oneMethod;
-using BayatGames.SaveGameFree.Examples;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using BayatGames.SaveGameFree;
 using Assets.com.cyborgAssets.gui;
-using Assets.ixnolor.galrinia.garrezo.scripts.progressBar;
 using UnityEngine.SceneManagement;
 
 namespace Assets.com.cyborgAssets.shop

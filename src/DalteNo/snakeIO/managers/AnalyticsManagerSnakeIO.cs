@@ -1,6 +1,5 @@
 using Assets.com.cyborg3dParty.gameAnalytics;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
-using Assets.com.cyborg3dParty.removeAds;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,6 +1,5 @@
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.groundSkins;
-using Assets.com.DalteNo.snakeIO.usedToModules.multiEnergySkins;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

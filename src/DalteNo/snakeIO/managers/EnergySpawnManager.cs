@@ -1,11 +1,9 @@
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.managers.localization;
-using Assets.com.DalteNo.snakeIO.udpateStyles;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 
 namespace Assets.com.DalteNo.snakeIO.managers

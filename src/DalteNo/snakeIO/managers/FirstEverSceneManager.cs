@@ -1,6 +1,3 @@
-using Assets.com.cyborgAssets.abTesting;
-using Assets.com.cyborgAssets.managers;
-using Assets.com.cyborgAssets.properties;
 using Assets.com.cyborgAssets.sceneManagement;
 using UnityEngine;
 

@@ -1,17 +1,9 @@
-using Assets.com.cyborgAssets.abTesting;
 using Assets.com.cyborgAssets.events;
-using Assets.com.cyborgAssets.gui.byChoice.snakeIO;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
-using Assets.com.cyborgAssets.removeAds;
-using Assets.com.DalteNo.snake.highscore;
-using Assets.com.DalteNo.snakeIO.byChoiceEnvironment.pirates;
 using Assets.com.DalteNo.snakeIO.energy;
-using Assets.com.DalteNo.snakeIO.managers.types;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
-using Assets.com.DalteNo.snakeIO.snakeSkins.types;
-using Assets.com.DalteNo.snakeIO.useToData;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

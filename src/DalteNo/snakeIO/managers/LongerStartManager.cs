@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.abTesting;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.DalteNo.snakeIO.snake;
 using System;

@@ -1,10 +1,6 @@
-using Assets.com.cyborg3dParty.appsflyer;
-using Assets.com.cyborg3dParty.firebase;
 using Assets.com.cyborg3dParty.gameAnalytics;
-using Assets.com.cyborg3dParty.removeAds;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
-using Assets.com.cyborgAssets.ioGames.nameGenerators;
 using Assets.com.cyborgAssets.ioGames.nameGenerators.nameFromList;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.cyborgAssets.vfx;
@@ -17,12 +13,10 @@ using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
 using Assets.com.DalteNo.snakeIO.managers.controlCenter;
 using Assets.com.DalteNo.snakeIO.managers.localization;
 using Assets.com.DalteNo.snakeIO.managers.remoteSettingsSnakeIO;
-using Assets.com.DalteNo.snakeIO.managers.types;
 using Assets.com.DalteNo.snakeIO.managers.usedTo;
 using Assets.com.DalteNo.snakeIO.managers.voodoo;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
-using Assets.com.DalteNo.snakeIO.snakeSkins.types;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -2,7 +2,6 @@ using Assets.com.cyborgAssets.camera;
 using Assets.com.DalteNo.snakeIO.managers.menuSnake;
 using Assets.com.DalteNo.snakeIO.snake;
 using DG.Tweening;
-using scripts.snakeIO.snake;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers {

@@ -1,6 +1,5 @@
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.score.olScore;
-using scripts.snakeIO.managers;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers {

@@ -1,13 +1,5 @@
-using Assets.com.cyborgAssets.ads;
-using Assets.com.cyborgAssets.ads.plugins;
 using Assets.com.cyborgAssets.camera;
-using Assets.com.cyborgAssets.dataTypes.enums;
-using Assets.com.cyborgAssets.gui.general.fullscreen;
 using Assets.com.cyborgAssets.gui.oneMethod;
-using Assets.com.cyborgAssets.gui.utils;
-using Assets.com.cyborgAssets.s3.firebase.analytics;
-using Assets.com.DalteNo.foundation.constants;
-using Assets.com.DalteNo.foundation.sceneManager;
 using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using Assets.com.cyborgAssets.callbacks.physics;
 using Assets.com.cyborgAssets.ioGames.crown;
 using UnityEngine;
-using UnityEngine.AI;
 
 namespace Assets.com.DalteNo.snakeIO.snake
 {

@@ -2,7 +2,6 @@ using Assets.com.DalteNo.boxHit.vfx;
 using DG.Tweening;
 using System.Diagnostics;
 using UnityEngine;
-using UnityEngine.AI;
 
 namespace Assets.com.DalteNo.snakeIO.snake
 {

@@ -1,8 +1,6 @@
 namespace Assets.com.DalteNo.snakeIO.snake
 {
-    using Assets.com.cyborgAssets.editorOnly;
     using Assets.com.cyborgAssets.sceneManagement;
-    using Assets.com.cyborgAssets.utility;
     using Assets.com.DalteNo.snakeIO.snakeSkins;
     using Assets.com.DalteNo.snakeIO.trailer;
     using UnityEngine; 

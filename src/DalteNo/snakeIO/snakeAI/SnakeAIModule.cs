@@ -1,9 +1,7 @@
 using Assets.com.cyborgAssets.finiteStateMachine.simpleFSM;
 using UnityEngine;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.cyborgAssets.utilities;
 using Assets.com.DalteNo.snakeIO.snake;
-using Assets.com.cyborgAssets.reversedToForewordMethodGUI;
 
 namespace Assets.com.DalteNo.snakeIO.snakeAI
 {

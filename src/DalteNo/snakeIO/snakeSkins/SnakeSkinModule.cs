@@ -2,7 +2,6 @@ using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.particles;
 using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.com.cyborgAssets.gui.oneMethod.saveData;
 using BayatGames.SaveGameFree;
 using Assets.com.cyborgAssets.gui.oneMethod;
 

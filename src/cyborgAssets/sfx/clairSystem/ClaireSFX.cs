@@ -1,8 +1,4 @@
-using Assets.com.DalteNo.moveItRight.gui;
-using Assets.com.DalteNo.moveItRight.gui.main;
-using Assets.com.drateLor.BelsaLio;
 using UnityEngine;
-using Assets.com.cyborgAssets.eventsMethods.homeDrunk;
 using UnityEngine.Serialization;
 using UnityEngine.Audio;
 

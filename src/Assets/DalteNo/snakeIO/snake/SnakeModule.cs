@@ -5,7 +5,6 @@ using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.scriptableObjects;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Serialization;
 

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.utility.cameraUtil;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.editorManagers

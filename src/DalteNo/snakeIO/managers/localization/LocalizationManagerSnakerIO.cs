@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.localization;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.localization

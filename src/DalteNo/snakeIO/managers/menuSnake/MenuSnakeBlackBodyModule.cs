@@ -1,4 +1,3 @@
-using scripts.snakeIO.snake;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.menuSnake {

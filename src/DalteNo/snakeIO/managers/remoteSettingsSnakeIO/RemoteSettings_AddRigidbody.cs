@@ -1,7 +1,3 @@
-using Assets.com.cyborgAssets;
-using Assets.com.cyborgAssets.pu;
-using Assets.com.cyborgAssets.s3.firebaseRemoteSettings;
-using scripts.snakeIO.snake;
 using UnityEngine;
 using Assets.com.DalteNo.snakeIO.snake;
 

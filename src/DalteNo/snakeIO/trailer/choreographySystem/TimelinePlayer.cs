@@ -1,5 +1,3 @@
-using UnityEngine.Playables;
-using UnityEngine.Timeline;
 using UnityEngine.UI;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.soundSystem;
 using UnityEngine;
 using Assets.com.cyborgAssets.gui.oneMethod.core;
 using UnityEngine.UI;
