@@ -19,8 +19,10 @@ namespace Assets.com.cyborgAssets.particles.Utils
 
         public void Emit(Vector3 position, Color color)
         {
-            particleSystemMine.startColor = color;
-            Emit(position);
+            particleSystemMine.transform.position = position;
+            ParticleSystem.EmitParams emitParams = new ParticleSystem.EmitParams();
+            emitParams.startColor = color;
+            particleSystemMine.Emit(emitParams, count);
         }
 
         /// <summary>
