@@ -8,7 +8,6 @@ using Assets.com.DalteNo.snakeIO.managers;
 using System;
 using UnityEngine;
 using Assets.com.cyborg3dParty.offscreenIndicator;
-using Assets.com.cyborg3dParty.voodooSauce;
 
 namespace Assets.com.DalteNo.snakeIO
 {
