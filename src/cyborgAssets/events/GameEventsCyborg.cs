@@ -18,5 +18,16 @@ namespace Assets.com.cyborgAssets.events
                 StartGamePlay();
             }
         }
+
+        /// <summary>
+        /// Raised when a level starts over; score labels, coins and streaks subscribe and reset.
+        /// </summary>
+        public static void LaunchResetLevelState()
+        {
+            if (ResetLevelState != null)
+            {
+                ResetLevelState();
+            }
+        }
     }
 }
