@@ -5,7 +5,6 @@ using Assets.com.cyborgAssets.cyborgSettings;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using BayatGames.SaveGameFree;
-using Assets.com.cyborgAssets.gui;
 using UnityEngine.SceneManagement;
 
 namespace Assets.com.cyborgAssets.shop

@@ -1,5 +1,4 @@
 using System;
-using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.cyborgAssets.vfx;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.packs.ioPack.eat;
 using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using BayatGames.SaveGameFree;
-using Assets.com.cyborgAssets.time.timeyTrackerSystem;
 using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 namespace Assets.com.DalteNo.snakeIO.groundSkins

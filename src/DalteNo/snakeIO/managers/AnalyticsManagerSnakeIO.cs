@@ -1,5 +1,4 @@
 using Assets.com.cyborg3dParty.gameAnalytics;
-using Assets.com.cyborgAssets.packs.ioPack.eat;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

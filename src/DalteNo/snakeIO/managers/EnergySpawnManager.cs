@@ -1,5 +1,4 @@
 using Assets.com.DalteNo.snakeIO.energy;
-using Assets.com.DalteNo.snakeIO.managers.localization;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.sceneManagement;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,9 +1,7 @@
 using Assets.com.cyborgAssets.events;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
-using Assets.com.cyborgAssets.packs.ioPack.eat;
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.snake;
-using Assets.com.DalteNo.snakeIO.snakeSkins;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,4 +1,3 @@
-using Assets.com.cyborg3dParty.gameAnalytics;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.ioGames.nameGenerators.nameFromList;
@@ -11,7 +10,6 @@ using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers.ABTests;
 using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
 using Assets.com.DalteNo.snakeIO.managers.controlCenter;
-using Assets.com.DalteNo.snakeIO.managers.localization;
 using Assets.com.DalteNo.snakeIO.managers.remoteSettingsSnakeIO;
 using Assets.com.DalteNo.snakeIO.managers.usedTo;
 using Assets.com.DalteNo.snakeIO.managers.voodoo;

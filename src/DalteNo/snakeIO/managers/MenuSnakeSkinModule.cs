@@ -1,5 +1,4 @@
 using Assets.com.cyborgAssets.shop;
-using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using System.Collections.Generic;

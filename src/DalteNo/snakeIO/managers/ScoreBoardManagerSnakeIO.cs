@@ -1,8 +1,6 @@
 using Assets.com.cyborg3dParty.offscreenIndicator;
-using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.ioGames.crown;
-using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.cyborgAssets.utils.strings;
 using Assets.com.DalteNo.snakeIO.snake;
 using System;

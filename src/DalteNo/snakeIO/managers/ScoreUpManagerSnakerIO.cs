@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 

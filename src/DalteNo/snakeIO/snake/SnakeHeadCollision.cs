@@ -1,8 +1,6 @@
 #pragma warning disable 0109
-using Assets.com.cyborgAssets.callbacks.physics;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
-using Assets.com.DalteNo.boxHit.vfx;
 using Assets.com.DalteNo.snakeIO.managers;
 using DG.Tweening;
 using UnityEngine;

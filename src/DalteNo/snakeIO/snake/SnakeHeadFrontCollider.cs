@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.callbacks.physics;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.snake

@@ -1,4 +1,3 @@
-using Assets.com.DalteNo.boxHit.vfx;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.snake

@@ -5,7 +5,6 @@ namespace Assets.com.DalteNo.snakeIO.snake
     using Assets.com.DalteNo.snakeIO.scriptableObjects;
     using System;
     using UnityEngine;
-    using Assets.com.cyborgAssets.camera;
 
     public class SnakeSizeModule : MonoBehaviour
     {

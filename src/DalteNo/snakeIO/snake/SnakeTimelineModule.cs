@@ -1,6 +1,5 @@
 namespace Assets.com.DalteNo.snakeIO.snake
 {
-    using Assets.com.cyborgAssets.sceneManagement;
     using Assets.com.DalteNo.snakeIO.snakeSkins;
     using Assets.com.DalteNo.snakeIO.trailer;
     using UnityEngine; 

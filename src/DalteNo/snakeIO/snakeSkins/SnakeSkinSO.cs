@@ -1,5 +1,4 @@
 using Assets.com.DalteNo.snakeIO.enums;
-using Assets.com.DalteNo.snakeIO.groundSkins;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.snakeSkins

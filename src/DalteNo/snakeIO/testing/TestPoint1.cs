@@ -1,4 +1,3 @@
-using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.testing

@@ -1,7 +1,6 @@
 using Assets.com.cyborgAssets.camera;
 using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
 using Assets.com.DalteNo.snakeIO.managers.editorManagers;
 using Assets.com.DalteNo.snakeIO.trailer.choreographySystem;

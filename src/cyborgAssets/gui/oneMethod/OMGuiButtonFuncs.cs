@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.gui.oneMethod.core;
 using UnityEngine;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod {

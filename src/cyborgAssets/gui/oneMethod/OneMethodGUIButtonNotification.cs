@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using BayatGames.SaveGameFree;
-using Assets.com.cyborgAssets.gui.oneMethod;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod { 
     /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Assets.com.cyborgAssets.tweens;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod
 {

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.shop;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using UnityEngine;
 

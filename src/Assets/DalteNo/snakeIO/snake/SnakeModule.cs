@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Assets.com.cyborgAssets.dataTypes.arrays;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.scriptableObjects;
 using Assets.com.DalteNo.snakeIO.snake;
-using Assets.com.DalteNo.snakeIO.snakeSkins;
 using UnityEngine;
 using UnityEngine.Serialization;
 

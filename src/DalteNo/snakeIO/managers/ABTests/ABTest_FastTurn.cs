@@ -1,4 +1,3 @@
-using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.ABTests

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.com.cyborgAssets.gui.oneMethod.core;
 using UnityEngine.UI;
 using UnityEngine.Events;
 
