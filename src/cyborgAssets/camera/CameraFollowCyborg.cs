@@ -13,6 +13,7 @@ namespace Assets.com.cyborgAssets.camera
 
         public Transform target;
         public Vector3 offset;
+        [Tooltip("Auto set at Awake: the camera on this object")]
         public Camera cameraMine;
 
         [Tooltip("Off for a second follower, like the trailer camera, so it doesn't take the instance")]
@@ -28,6 +29,7 @@ namespace Assets.com.cyborgAssets.camera
 
         void Awake()
         {
+            cameraMine = GetComponent<Camera>();
             if (isSimpleSingleton)
             {
                 instance = this;
