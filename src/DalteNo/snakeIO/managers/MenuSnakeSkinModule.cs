@@ -1,10 +1,6 @@
 using Assets.com.cyborgAssets.shop;
-using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
-using Assets.com.DalteNo.snakeIO.snakeSkins.skins.helpers;
-using scripts.snakeIO.snake;
-using scripts.snakeIO.snakeSkins.skins.helpers;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using Assets.com.cyborg3dParty.offscreenIndicator;
-using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.ioGames.crown;
-using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.cyborgAssets.utils.strings;
 using Assets.com.DalteNo.snakeIO.snake;
 using System;
@@ -101,7 +99,7 @@ namespace Assets.com.DalteNo.snakeIO.managers {
 			}
 
 			for (int i = 0; i < allPlayers.Count; i++) {
-				if (allPlayers[i].playerType == PlayerType.Local) {
+				if (allPlayers[i].playerType == PlayerType.LocalPlayer) {
 					playerPosition = i;
 				}
 

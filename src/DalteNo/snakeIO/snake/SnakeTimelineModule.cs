@@ -1,8 +1,5 @@
 namespace Assets.com.DalteNo.snakeIO.snake
 {
-    using Assets.com.cyborgAssets.editorOnly;
-    using Assets.com.cyborgAssets.sceneManagement;
-    using Assets.com.cyborgAssets.utility;
     using Assets.com.DalteNo.snakeIO.snakeSkins;
     using Assets.com.DalteNo.snakeIO.trailer;
     using UnityEngine; 
@@ -113,7 +110,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
             // does not drag the body across the map.
             if (distance > 5)
             {
-                snakeRefsCore.snakeModule.Move(timelinePosition, prioritizeHeadPosition: false, teleport: true);
+                snakeRefsCore.snakeModule.MoveSnakeToImmediate(timelinePosition);
             }
         }
 
