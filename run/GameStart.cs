@@ -24,6 +24,10 @@ namespace Game.Run
             Application.persistentDataPath = options.DataDir;
             foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
             UnityEngine.Random.InitState(options.Seed);
+            VoodooSauce.Cohort = options.Cohort;
+            VoodooSauce.RewardedAdAvailable = options.Ad != "none";
+            VoodooSauce.RewardedAdWatched = options.Ad == "watched";
+            foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
             SceneRegistry.Register(0, "InitScene", InitScene.Build);
             SceneRegistry.Register(1, "GameScene", GameScene.Build);
             SceneRegistry.LoadNow(0);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.com.cyborgAssets.gui.oneMethod.saveData;
 using BayatGames.SaveGameFree;
-using Assets.com.cyborgAssets.gui.oneMethod;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod { 
     /// <summary>
