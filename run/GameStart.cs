@@ -22,7 +22,6 @@ namespace Game.Run
             GameStatics.Restore();
             heldJoystick = null;
             Application.persistentDataPath = options.DataDir;
-            foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
             UnityEngine.Random.InitState(options.Seed);
             VoodooSauce.Cohort = options.Cohort;
             VoodooSauce.RewardedAdAvailable = options.Ad != "none";
