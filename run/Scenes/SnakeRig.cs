@@ -31,12 +31,12 @@ namespace Game.Run
         }
 
         /// <summary>Where the AI snakes start, facing (degrees around y).</summary>
-        public static readonly Vector4[] AISpawns =
+        public static readonly (Vector3 position, float yaw)[] AISpawns =
         {
-            new Vector4(-25f, 0f, 25f, 90f),
-            new Vector4(25f, 0f, 25f, 180f),
-            new Vector4(25f, 0f, -25f, 270f),
-            new Vector4(-25f, 0f, -25f, 0f),
+            (new Vector3(-25f, 0f, 25f), 90f),
+            (new Vector3(25f, 0f, 25f), 180f),
+            (new Vector3(25f, 0f, -25f), 270f),
+            (new Vector3(-25f, 0f, -25f), 0f),
         };
 
         public static Prefabs CreatePrefabs(GameAssets a)
@@ -139,14 +139,12 @@ namespace Game.Run
 
         public static void BuildSnakes(GameSceneParts p)
         {
-            SnakeRefsCore player = BuildSnake(p, "PlayerSnake", PlayerType.LocalPlayer, Vector3.zero, 0f);
-            player.gameObject.tag = TagsSnakeIO.Player;
+            p.menuSnake = BuildMenuSnake(p);
             for (int i = 0; i < AISpawns.Length; i++)
             {
-                Vector4 s = AISpawns[i];
-                BuildSnake(p, "AISnake" + (i + 1), PlayerType.AI, new Vector3(s.x, s.y, s.z), s.w).gameObject.tag = TagsSnakeIO.Player;
+                BuildSnake(p, "AISnake" + (i + 1), PlayerType.AI, AISpawns[i].position, AISpawns[i].yaw).gameObject.tag = TagsSnakeIO.Player;
             }
-            p.menuSnake = BuildMenuSnake(p);
+            BuildSnake(p, "PlayerSnake", PlayerType.LocalPlayer, Vector3.zero, 0f).gameObject.tag = TagsSnakeIO.Player;
         }
 
         /// <summary>A snake of the arena: the root with SnakeRefsCore and its modules, the head point, the head
@@ -159,10 +157,7 @@ namespace Game.Run
                 ? SnakeController.MovementTypeEnum.virtualJoystick
                 : SnakeController.MovementTypeEnum.AI;
 
-            refs.SnakeDestroyerModule = root.AddComponent<SnakeDestroyerModule>();
-            refs.SnakeDestroyerModule.snakeRefsCore = refs;
-            refs.SnakeDestroyerModule.snakesLayerMask = Layers.Mask(Layers.Snake);
-            refs.SnakeDestroyerModule.colliders = new Collider[1];
+            refs.snakeSkinModule.localPlayerUniqueSkinEnabled = true;
             refs.snakeKillModule = root.AddComponent<SnakeKillModule>();
             refs.snakeKillModule.snakeRefsCore = refs;
             refs.snakeVFXModule = root.AddComponent<SnakeVFXModule>();
@@ -227,6 +222,10 @@ namespace Game.Run
             refs.snakeSkinModule.snakeRefsCore = refs;
             refs.snakeOutlineModule = root.AddComponent<SnakeOutlineModule>();
             refs.snakeOutlineModule.snakeRefsCore = refs;
+            refs.SnakeDestroyerModule = root.AddComponent<SnakeDestroyerModule>();
+            refs.SnakeDestroyerModule.snakeRefsCore = refs;
+            refs.SnakeDestroyerModule.snakesLayerMask = Layers.Mask(Layers.Snake);
+            refs.SnakeDestroyerModule.colliders = new Collider[1];
 
             GameObject trigger = GameScene.Go("HeadEnergyTrigger", root.transform, position);
             trigger.tag = TagsSnakeIO.HeadEnergyTrigger;
