@@ -3,6 +3,7 @@ using Assets.com.cyborgAssets.packs.ioPack.constants;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
 using Assets.com.DalteNo.snakeIO.energy;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace Game.Run
 {
@@ -57,7 +58,7 @@ namespace Game.Run
             module.iOEatableObject = eatable;
             module.energySkinModule = skin;
             skin.energyModule = module;
-            return UnityEngine.StandIn.Engine.MarkAsPrefab(root);
+            return Engine.MarkAsPrefab(root);
         }
     }
 }

@@ -10,17 +10,13 @@ using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeAI;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using UnityEngine;
+using UnityEngine.StandIn;
 using SnakeModule = Assets.DalteNo.snakeIO.snake.SnakeModule;
 
 namespace Game.Run
 {
     public static class SnakeRig
     {
-        public sealed class Prefabs
-        {
-            public GameObject head;
-        }
-
         public sealed class MenuSnake
         {
             public GameObject root;
@@ -39,14 +35,9 @@ namespace Game.Run
             (new Vector3(-25f, 0f, -25f), 0f),
         };
 
-        public static Prefabs CreatePrefabs(GameAssets a)
-        {
-            return new Prefabs { head = HeadPrefab() };
-        }
-
         /// <summary>The head: its module, VFX, collision, rigidbody and body part, the front and back
         /// colliders, and the points that its fields name.</summary>
-        static GameObject HeadPrefab()
+        public static GameObject HeadPrefab()
         {
             GameObject head = new GameObject("SnakeHead");
             head.tag = TagsSnakeIO.SnakeHeadPiece;
@@ -108,7 +99,7 @@ namespace Game.Run
             module.checkCapsuleOriginRight.localRotation = Quaternion.Euler(0f, 45f, 0f);
             module.checkCapsuleOriginLeft = Child(t, "CapsuleOriginLeft", new Vector3(-2.5f, 0f, 3f));
             module.checkCapsuleOriginLeft.localRotation = Quaternion.Euler(0f, -45f, 0f);
-            return Engine_MarkAsPrefab(head);
+            return Engine.MarkAsPrefab(head);
         }
 
         /// <summary>A body segment: SnakeBodyPart on a collider tagged SnakeBodyPart, on the snake layer.</summary>
@@ -124,7 +115,7 @@ namespace Game.Run
             Transform mesh = Child(body.transform, "Mesh", Vector3.zero);
             mesh.gameObject.AddComponent<MeshFilter>();
             part.bodyMeshRenderer = mesh.gameObject.AddComponent<MeshRenderer>();
-            return Engine_MarkAsPrefab(body);
+            return Engine.MarkAsPrefab(body);
         }
 
         /// <summary>A skin's head model, which the skin module puts under the head's skin parent.</summary>
@@ -134,24 +125,26 @@ namespace Game.Run
             head.AddComponent<MeshFilter>();
             var renderer = head.AddComponent<MeshRenderer>();
             head.AddComponent<SnakeSkin_3DModelHeadRefs>().headMeshRenderer = renderer;
-            return Engine_MarkAsPrefab(head);
+            return Engine.MarkAsPrefab(head);
         }
 
+        /// <summary>The local player comes last: it is then the snake whose Awake sets SnakeDestroyerModule.Instance.</summary>
         public static void BuildSnakes(GameSceneParts p)
         {
             p.menuSnake = BuildMenuSnake(p);
             for (int i = 0; i < AISpawns.Length; i++)
             {
-                BuildSnake(p, "AISnake" + (i + 1), PlayerType.AI, AISpawns[i].position, AISpawns[i].yaw).gameObject.tag = TagsSnakeIO.Player;
+                BuildSnake(p, "AISnake" + (i + 1), PlayerType.AI, AISpawns[i].position, AISpawns[i].yaw);
             }
-            BuildSnake(p, "PlayerSnake", PlayerType.LocalPlayer, Vector3.zero, 0f).gameObject.tag = TagsSnakeIO.Player;
+            BuildSnake(p, "PlayerSnake", PlayerType.LocalPlayer, Vector3.zero, 0f);
         }
 
-        /// <summary>A snake of the arena: the root with SnakeRefsCore and its modules, the head point, the head
-        /// trigger and, for the AI's use, the state machine with its three states.</summary>
+        /// <summary>A snake of the arena (tagged Player): the root with SnakeRefsCore and its modules, the head
+        /// point, the head trigger and, for the AI's use, the state machine with its three states.</summary>
         public static SnakeRefsCore BuildSnake(GameSceneParts p, string name, PlayerType type, Vector3 position, float yaw)
         {
             GameObject root = GameScene.Go(name, null);
+            root.tag = TagsSnakeIO.Player;
             SnakeRefsCore refs = Rig(p, root, type, position, yaw);
             refs.snakeController.movementType = type == PlayerType.LocalPlayer
                 ? SnakeController.MovementTypeEnum.virtualJoystick
@@ -195,7 +188,7 @@ namespace Game.Run
             GameAssets a = p.assets;
             var refs = root.AddComponent<SnakeRefsCore>();
             refs.playerType = type;
-            refs.headPrefab = p.snakePrefabs.head;
+            refs.headPrefab = p.headPrefab;
             refs.bodyPrefab = a.skins[0].bodyPrefab;
             refs.snakeSizeListSO = a.snakeSizes;
 
@@ -290,11 +283,6 @@ namespace Game.Run
             go.transform.SetParent(parent, false);
             go.transform.localPosition = localPosition;
             return go.transform;
-        }
-
-        static GameObject Engine_MarkAsPrefab(GameObject go)
-        {
-            return UnityEngine.StandIn.Engine.MarkAsPrefab(go);
         }
     }
 }
