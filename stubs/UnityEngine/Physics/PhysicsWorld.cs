@@ -181,6 +181,9 @@ namespace UnityEngine.StandIn
 
             foreach (Pair p in entered)
             {
+                // A collider that an earlier message of this step disabled gets no more contacts (the game eats a
+                // pellet once by disabling its collider, while the head's other colliders touch it too).
+                if (!Live(p.a.collider) || !Live(p.b.collider)) continue;
                 if (p.trigger)
                 {
                     Deliver(p.a, "OnTriggerEnter", p.b.collider);
