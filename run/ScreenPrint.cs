@@ -1,4 +1,4 @@
-// What the screen shows: each active canvas, in hierarchy order, with its active texts, slider values,
+// What the screen shows: each active canvas (and the arena, ArenaPrint), in hierarchy order, with its active texts, slider values,
 // fill amounts, input fields and active buttons, one line an item.
 using System;
 using System.Globalization;
@@ -22,6 +22,7 @@ namespace Game.Run
             {
                 if (go.transform.parent == null) Walk(go, false, sb);
             }
+            ArenaPrint.Describe(sb);
             return sb.ToString();
         }
 

@@ -56,6 +56,7 @@ namespace Game.Run
 
             var module = root.AddComponent<EnergyModule>();
             module.iOEatableObject = eatable;
+            eatable.points = module.energyLevel * 5;
             module.energySkinModule = skin;
             skin.energyModule = module;
             return Engine.MarkAsPrefab(root);
