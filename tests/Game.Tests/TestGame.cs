@@ -17,5 +17,13 @@ namespace Game.Tests
             UnityEngine.StandIn.Engine.LogWriter = null;
             return o;
         }
+
+        /// <summary>A fresh engine with a data folder of its own and no console output, for a test that builds its objects itself.</summary>
+        public static void Fresh()
+        {
+            UnityEngine.StandIn.Engine.Reset();
+            UnityEngine.Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-tests", Guid.NewGuid().ToString("N"));
+            UnityEngine.StandIn.Engine.LogWriter = null;
+        }
     }
 }

@@ -29,12 +29,12 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
         public bool showScoreUp = true;
         public Vector3 offsetFromCamera;
 
-        void OnEnable()
+        void Awake()
         {
             GameEventsCyborg.ResetLevelState += OnResetLevelState;
         }
 
-        void OnDisable()
+        void OnDestroy()
         {
 
             GameEventsCyborg.ResetLevelState -= OnResetLevelState;
@@ -80,8 +80,7 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
 
 
 
-                // Deactivating also fires OnDisable, which unsubscribes from ResetLevelState, so a
-                // hidden pickup does not receive the reset event through its own handler.
+                // Subscribed from Awake to OnDestroy, so the hidden pickup still gets the reset.
                 this.gameObject.SetActive(false);
             }
 

@@ -28,12 +28,12 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
         public bool showScoreUp = true;
         public Vector3 offsetFromCamera;
 
-        void OnEnable()
+        void Awake()
         {
             GameEventsCyborg.ResetLevelState += OnResetLevelState;
         }
 
-        void OnDisable()
+        void OnDestroy()
         {
 
             GameEventsCyborg.ResetLevelState -= OnResetLevelState;
@@ -77,8 +77,7 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
                 }
 
 
-                // Once inactive, the object no longer handles ResetLevelState, because OnDisable
-                // unsubscribes it.
+                // Subscribed from Awake to OnDestroy, so the hidden pickup still gets the reset.
                 this.gameObject.SetActive(false);
             }
 

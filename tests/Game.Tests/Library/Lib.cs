@@ -1,0 +1,47 @@
+using System.Linq;
+using Assets.com.cyborgAssets.gui.oneMethod.core;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Game.Tests.Library
+{
+    /// <summary>Builds the objects of the library tests as a scene holds them.</summary>
+    static class Lib
+    {
+        public static T Add<T>(string name, Component parent = null) where T : Component
+        {
+            var go = new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>Sets a serialized field, private ones too, as the inspector does.</summary>
+        public static void Set(object target, string field, object value)
+        {
+            Serialization.SerializedFields(target.GetType()).First(f => f.Name == field).SetValue(target, value);
+        }
+
+        public static Camera MainCamera()
+        {
+            var cam = Add<Camera>("Main Camera");
+            cam.tag = "MainCamera";
+            return cam;
+        }
+
+        /// <summary>An audio source with a clip of the given length on the component's object.</summary>
+        public static AudioSource Sound(Component on, float seconds = 1f)
+        {
+            var source = on.gameObject.AddComponent<AudioSource>();
+            source.clip = AudioClip.Create(on.name, (int)(seconds * 100), 1, 100, false);
+            return source;
+        }
+
+        /// <summary>A ShowGUIFor on the owner's object showing a canvas child of it.</summary>
+        public static ShowGUIFor Gui(Component owner)
+        {
+            var gui = owner.gameObject.AddComponent<ShowGUIFor>();
+            gui.canvas = Add<Canvas>(owner.name + " Canvas", owner);
+            return gui;
+        }
+    }
+}
