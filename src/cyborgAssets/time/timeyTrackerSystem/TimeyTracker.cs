@@ -53,9 +53,8 @@ namespace Assets.com.cyborgAssets.time.timeyTrackerSystem
             {
                 Timer.Cancel(timerRef);//easier to always cancel it than to check for null and check for paused
 
-                // The returned timer is not stored in timerRef, so every scene load passes this
-                // check and registers another repeating timer.
-                Timer.Register(updateIntervalSeconds, OnUpdateAccumilatedTime, null, true, true, null);
+                // Kept in timerRef, so a later scene load doesn't add a second repeating timer.
+                timerRef = Timer.Register(updateIntervalSeconds, OnUpdateAccumilatedTime, null, true, true, null);
             }
         }
 
