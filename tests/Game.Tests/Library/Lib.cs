@@ -1,5 +1,7 @@
 using System.Linq;
+using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.core;
+using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 using UnityEngine.StandIn;
 
@@ -34,6 +36,16 @@ namespace Game.Tests.Library
             var source = on.gameObject.AddComponent<AudioSource>();
             source.clip = AudioClip.Create(on.name, (int)(seconds * 100), 1, 100, false);
             return source;
+        }
+
+        /// <summary>The scene's ManagersRefs with the tagged objects that its Awake looks up.</summary>
+        public static ManagersRefs Managers()
+        {
+            var refs = Add<ManagersRefs>("Managers");
+            refs.tag = "ManagersRefs";
+            Add<Joystick>("Joystick").tag = "Joystick";
+            Add<OneMethodGUIScoreUpCanvas>("KillScoreUp").tag = "KillScoreUPGUI";
+            return refs;
         }
 
         /// <summary>A ShowGUIFor on the owner's object showing a canvas child of it.</summary>
