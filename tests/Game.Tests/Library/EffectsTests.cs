@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.DalteNo.boxHit.vfx;
 using Assets.com.DalteNo.moveItRight.player;
+using Assets.com.cyborgAssets.gui.oneMethod;
+using Assets.com.cyborgAssets.sfx.Editor;
+using Assets.com.cyborgAssets.sfx.clairSystem;
+using Assets.com.cyborgAssets.sfx.sfxCollections;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -43,9 +46,7 @@ namespace Game.Tests.Library
             Assert.NotEqual(Vector3.zero, cam.transform.position);
             Assert.True(ball.localScale.x > 1.05f && ball.localScale.y < 0.95f);
             Engine.RunSeconds(0.3f);
-            Assert.Equal(Vector3.one, label.localScale);
-            Assert.Equal(Vector3.zero, cam.transform.position);
-            Assert.Equal(Vector3.one, ball.localScale);
+            Assert.True(label.localScale == Vector3.one && ball.localScale == Vector3.one && cam.transform.position == Vector3.zero);
             Assert.Equal(30f, head.localEulerAngles.x, 1);
             Assert.Equal(0f, Mathf.DeltaAngle(car.eulerAngles.z, 270f), 1);
 
@@ -57,9 +58,8 @@ namespace Game.Tests.Library
             Assert.Equal(new Vector3(0f, 0f, 10f), coin.position);
             Assert.True(window.gameObject.activeSelf);
             Engine.RunSeconds(1f);
-            Assert.Equal(1, middle);
+            Assert.Equal((1, 1), (middle, end));
             Assert.Equal(1.4f, peak, 3);
-            Assert.Equal(1, end);
             Assert.Equal(new Vector3(3f, 0f, 0f), coin.position);
             Assert.Equal(Vector3.one, coin.localScale);
             OneMethodVFX.HideObjectByScale(window, true);
@@ -72,18 +72,62 @@ namespace Game.Tests.Library
             PerfectScoreModule.OnPlayerScoredPoints += onScored;
             PerfectScoreModule.ResetPointsToAdd();
             PerfectScoreModule.maxPerfectScore = 3;
-            try
+            for (int i = 0; i < 3; i++) PerfectScoreModule.GetPointsToAddTopRight(new Vector3(4.9f, 1f, 0f), Vector3.right * 5f, 0.2f);
+            PerfectScoreModule.GetPointsToAddTopLeft(new Vector3(2f, 1f, 0f), Vector3.zero, 0.2f);
+            PerfectScoreModule.OnPlayerScoredPoints -= onScored;
+            PerfectScoreModule.maxPerfectScore = 10;
+            Assert.Equal(new[] { 2, 3, 3, 1 }, scored);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ClairePlaysThroughItsPool_AnImportantSoundOfHigherPriorityInterrupts()
+        {
+            TestGame.Fresh();
+            ClaireSFX claire = null;
+            SFXCollection2D collection = null;
+            AudioSource coin = null, flag = null, highscore = null, newCharacter = null, preview = null;
+            EditorPlayAudioSource editor = null;
+            Engine.BuildDeferred(() =>
             {
-                var paddleRight = new Vector3(5f, 0f, 0f);
-                for (int i = 0; i < 3; i++) PerfectScoreModule.GetPointsToAddTopRight(new Vector3(4.9f, 1f, 0f), paddleRight, 0.2f);
-                PerfectScoreModule.GetPointsToAddTopLeft(new Vector3(2f, 1f, 0f), Vector3.zero, 0.2f);
-                Assert.Equal(new[] { 2, 3, 3, 1 }, scored);
-            }
-            finally
-            {
-                PerfectScoreModule.OnPlayerScoredPoints -= onScored;
-                PerfectScoreModule.maxPerfectScore = 10;
-            }
+                claire = Lib.Add<ClaireSFX>("Claire");
+                claire.audioSourcesPool = new[] { claire.gameObject.AddComponent<AudioSource>(), claire.gameObject.AddComponent<AudioSource>() };
+                coin = Lib.Sound(Lib.Add<Transform>("Coin"));
+                coin.volume = 0.3f;
+                collection = Lib.Add<SFXCollection2D>("Sounds");
+                flag = collection.flag_moveItRight = Lib.Sound(Lib.Add<Transform>("Flag"));
+                highscore = collection.highScore_moveItRight = Lib.Sound(Lib.Add<Transform>("Highscore"));
+                newCharacter = collection.newCharacter_moveItRight = Lib.Sound(Lib.Add<Transform>("NewCharacter"));
+                collection.staircaseShots_moveItRight = new[] { Lib.Sound(Lib.Add<Transform>("Shot0")), Lib.Sound(Lib.Add<Transform>("Shot1")) };
+                editor = Lib.Add<EditorPlayAudioSource>("Preview");
+                preview = Lib.Sound(editor);
+            });
+            Engine.Frame();
+            AudioSource[] pool = claire.audioSourcesPool;
+
+            ClaireSFX.instance.PlayAudioClipFromAudioSource(coin);
+            Assert.Same(coin.clip, pool[0].clip);
+            Assert.Equal(0.3f, pool[0].volume);
+            Assert.True(pool[0].isPlaying);
+            var jingle = AudioClip.Create("Jingle", 100, 1, 100, false);
+            claire.PlayAudioClip(jingle, 0.5f, 1.2f);
+            claire.PlayAudioClip(jingle, 0.7f, 1f);
+            Assert.Same(jingle, pool[1].clip);
+            Assert.Equal(0.7f, pool[0].volume);
+
+            Assert.True(ClaireSFX.TryPlayImportantSFX(flag, 10));
+            Assert.False(ClaireSFX.TryPlayImportantSFX(highscore, 10));
+            Assert.True(ClaireSFX.TryPlayImportantSFX(newCharacter, 20));
+            Assert.False(flag.isPlaying || highscore.isPlaying);
+            Assert.True(newCharacter.isPlaying);
+            Engine.RunSeconds(1.1f);
+            Assert.True(ClaireSFX.TryPlayImportantSFX(flag, 10));
+
+            collection.PlayStairCaseBallReflection(5);
+            Assert.True(collection.staircaseShots_moveItRight[1].isPlaying);
+            Messages.Send(editor, "EditorPlayAudioSourceMethod", null);
+            Assert.True(preview.isPlaying);
+            Assert.Same(collection, SFXCollection2D.instance);
             Assert.Empty(Engine.Exceptions);
         }
     }

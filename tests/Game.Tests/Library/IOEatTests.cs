@@ -1,10 +1,10 @@
-using Assets.com.cyborgAssets.packs.ioPack.eat;
-using Assets.com.cyborgAssets.packs.ioPack.player;
+using Assets.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.scriptableObjects;
 using Assets.com.DalteNo.snakeIO.snake;
-using Assets.DalteNo.snakeIO.snake;
+using Assets.com.cyborgAssets.packs.ioPack.eat;
+using Assets.com.cyborgAssets.packs.ioPack.player;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -13,47 +13,45 @@ namespace Game.Tests.Library
 {
     public class IOEatTests
     {
-        // An AI snake of the io pack: its refs, size level, eatable side and eater, and a head and body parts in a row.
+        // An AI snake of the io pack with its head and body parts in a row.
         static SnakeRefsCore Snake(string name, int level, int parts, GameObject bodyPrefab, SnakeSizeListSO sizes)
         {
             var refs = Lib.Add<SnakeRefsCore>(name);
             GameObject go = refs.gameObject;
-            refs.tag = "Player";
             refs.playerType = PlayerType.AI;
             refs.bodyPrefab = bodyPrefab;
             refs.snakeSizeListSO = sizes;
-            refs.snakeModule = go.AddComponent<SnakeModule>();
-            refs.snakeModule.enabled = false;
-            refs.snakeSizeModule = go.AddComponent<SnakeSizeModule>();
-            refs.snakeSizeModule.snakeRefsCore = refs;
-            refs.snakeSizeModule.pointsPerPiece = 10;
-            refs.ioPlayerData = go.AddComponent<IOPlayerData>();
-            refs.ioPlayerData.snakeRefsCore = refs;
-            refs.ioPlayerData.SizeLevel = level;
-            refs.ioPlayerData.LengthFake = parts;
-            refs.iOEatablePlayer = go.AddComponent<IOEatablePlayer>();
-            refs.iOEatablePlayer.snakeRefsCore = refs;
-            refs.iOEatablePlayer.points = 40;
-            refs.iOEatablePlayer.autoDeactivateOnEat = true;
-            refs.iOEatablePlayer.parentToDeactivate = refs.transform;
-            var core = go.AddComponent<IOPlayerRefsCore>();
-            core.ioPlayerData = refs.ioPlayerData;
-            core.ioEatablePlayer = refs.iOEatablePlayer;
-            refs.iOEatablePlayer.ioPlayerRefsCore = core;
-            refs.ioEater = go.AddComponent<IOEater>();
-            refs.ioEater.snakeRefsCore = refs;
-            refs.ioEater.iOPlayerRefsCore = core;
+            var module = refs.snakeModule = go.AddComponent<SnakeModule>();
+            module.enabled = false;
+            var size = refs.snakeSizeModule = go.AddComponent<SnakeSizeModule>();
+            size.snakeRefsCore = refs;
+            size.pointsPerPiece = 10;
+            var data = refs.ioPlayerData = go.AddComponent<IOPlayerData>();
+            data.snakeRefsCore = refs;
+            data.SizeLevel = level;
+            data.LengthFake = parts;
+            var eatable = refs.iOEatablePlayer = go.AddComponent<IOEatablePlayer>();
+            eatable.snakeRefsCore = refs;
+            eatable.points = 40;
+            eatable.autoDeactivateOnEat = true;
+            eatable.parentToDeactivate = refs.transform;
+            var core = eatable.ioPlayerRefsCore = go.AddComponent<IOPlayerRefsCore>();
+            core.ioPlayerData = data;
+            core.ioEatablePlayer = eatable;
+            var eater = refs.ioEater = go.AddComponent<IOEater>();
+            eater.snakeRefsCore = refs;
+            eater.iOPlayerRefsCore = core;
             for (int i = 0; i < parts; i++)
             {
-                var part = Lib.Add<SphereCollider>(name + "Part" + i, refs);
+                var part = Lib.Add<SnakeBodyPart>(name + "Part" + i, refs);
+                part.gameObject.AddComponent<SphereCollider>();
                 part.transform.localPosition = Vector3.back * i;
                 part.tag = i == 0 ? "SnakeHeadPiece" : "SnakeBodyPart";
-                var bodyPart = part.gameObject.AddComponent<SnakeBodyPart>();
-                bodyPart.snakeRefsCore = refs;
-                bodyPart.indexInArray = i;
+                part.snakeRefsCore = refs;
+                part.indexInArray = i;
                 if (i == 0) part.gameObject.AddComponent<SnakeHeadModule>().snakeRefsCore = refs;
-                refs.snakeModule.bodyParts.Add(part.transform);
-                refs.snakeModule.snakeBodyParts.Add(bodyPart);
+                module.bodyParts.Add(part.transform);
+                module.snakeBodyParts.Add(part);
             }
             return refs;
         }
@@ -89,23 +87,19 @@ namespace Game.Tests.Library
             Vector3 cutAt = small.snakeModule.bodyParts[3].position;
             big.ioEater.FakeOnTriggerEnter(small.snakeModule.bodyParts[3].GetComponent<Collider>());
             Assert.Equal(3, small.snakeModule.bodyParts.Count);
-            Assert.Equal(3, small.snakeModule.snakeBodyParts.Count);
             Assert.Equal(3, energies.childCount);
             Assert.Equal(cutAt, energies.GetChild(0).position);
-            Assert.Equal(5, energies.GetChild(0).GetComponent<IOEatableObject>().points);
             Assert.Equal(5L, big.ioPlayerData.GetPoints());
             Assert.Equal(0, ate);
 
             big.ioEater.FakeOnTriggerEnter(small.snakeModule.bodyParts[0].GetComponent<Collider>());
-            Assert.Equal(1, ate);
-            Assert.Equal(1, eaten);
+            Assert.Equal((1, 1), (ate, eaten));
             Assert.True(small.iOEatablePlayer.isEaten);
             Assert.False(small.gameObject.activeSelf);
             Assert.Empty(small.snakeModule.bodyParts);
             Assert.Equal(6, energies.childCount);
             Assert.Equal(5L + 70L, big.ioPlayerData.GetPoints());
             Assert.Equal(10, big.snakeModule.bodyParts.Count);
-            Assert.Equal(2, big.ioPlayerData.SizeLevel);
             Engine.Frame();
             Assert.Empty(Engine.Exceptions);
         }

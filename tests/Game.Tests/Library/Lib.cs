@@ -1,13 +1,14 @@
 using System.Linq;
+using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.core;
-using Assets.com.DalteNo.snakeIO.managers;
+using Assets.com.cyborgAssets.tweens;
 using UnityEngine;
 using UnityEngine.StandIn;
 
 namespace Game.Tests.Library
 {
-    /// <summary>Builds the objects of the library tests as a scene holds them.</summary>
+    // Builds the objects of the library tests as a scene holds them.
     static class Lib
     {
         public static T Add<T>(string name, Component parent = null) where T : Component
@@ -17,7 +18,7 @@ namespace Game.Tests.Library
             return go.AddComponent<T>();
         }
 
-        /// <summary>Sets a serialized field, private ones too, as the inspector does.</summary>
+        // Sets a serialized field, private ones too, as the inspector does.
         public static void Set(object target, string field, object value)
         {
             Serialization.SerializedFields(target.GetType()).First(f => f.Name == field).SetValue(target, value);
@@ -30,7 +31,7 @@ namespace Game.Tests.Library
             return cam;
         }
 
-        /// <summary>An audio source with a clip of the given length on the component's object.</summary>
+        // An audio source with a clip of the given length on the component's object.
         public static AudioSource Sound(Component on, float seconds = 1f)
         {
             var source = on.gameObject.AddComponent<AudioSource>();
@@ -38,7 +39,16 @@ namespace Game.Tests.Library
             return source;
         }
 
-        /// <summary>The scene's ManagersRefs with the tagged objects that its Awake looks up.</summary>
+        // A ScaleUpDown pulsing the object between 1 and 1.1, as the overlays hold one.
+        public static ScaleUpDown Pulse(Component on)
+        {
+            var pulse = on.gameObject.AddComponent<ScaleUpDown>();
+            pulse.minScale = Vector3.one;
+            pulse.maxScale = Vector3.one * 1.1f;
+            return pulse;
+        }
+
+        // The scene's ManagersRefs with the tagged objects that its Awake looks up.
         public static ManagersRefs Managers()
         {
             var refs = Add<ManagersRefs>("Managers");
@@ -48,7 +58,7 @@ namespace Game.Tests.Library
             return refs;
         }
 
-        /// <summary>A ShowGUIFor on the owner's object showing a canvas child of it.</summary>
+        // A ShowGUIFor on the owner's object showing a canvas child of it.
         public static ShowGUIFor Gui(Component owner)
         {
             var gui = owner.gameObject.AddComponent<ShowGUIFor>();

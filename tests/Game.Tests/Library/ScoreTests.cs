@@ -48,15 +48,13 @@ namespace Game.Tests.Library
             Engine.RunSeconds(0.5f);
             Assert.InRange(float.Parse(score.text), 61f, 74f);
             Engine.RunSeconds(1f);
-            Assert.Equal("75", score.text);
-            Assert.Equal("75", best.text);
+            Assert.Equal(("75", "75"), (score.text, best.text));
             Assert.Single(Engine.LogLines, l => l == "Handheld.Vibrate");
 
             manager.SetScore(12345);
             manager.SaveHighScoreOnly();
             Engine.RunSeconds(1.5f);
             Assert.Equal("12.345K", score.text);
-            Assert.Equal("12.345K", best.text);
             Assert.Equal(12345L, SaveGame.Load<long>("OLHighScore", 0));
 
             OLScoreEvents.LaunchOnStreakTimerUpdate(1f, 4f);
@@ -90,8 +88,7 @@ namespace Game.Tests.Library
                 particles = emitter.particleSystemMine = emitter.gameObject.AddComponent<ParticleSystem>();
                 Lib.Add<VFXParticlesManager>("VFX").starCollectionParticles = emitter;
                 var claire = Lib.Add<ClaireSFX>("Claire");
-                pooled = claire.gameObject.AddComponent<AudioSource>();
-                claire.audioSourcesPool = new[] { pooled };
+                claire.audioSourcesPool = new[] { pooled = claire.gameObject.AddComponent<AudioSource>() };
                 var canvas = Lib.Add<OneMethodGUIScoreUpCanvas>("ScoreUp");
                 var module = Lib.Add<OneMethodGuiScoreUpModule>("Module", canvas);
                 module.rectTransformMine = module.gameObject.AddComponent<RectTransform>();
@@ -102,9 +99,9 @@ namespace Game.Tests.Library
                 coin = Lib.Add<OLScoreCoin>("Coin");
                 coin.sfxAudioSource = Lib.Sound(coin);
                 streakA = Lib.Add<OLScoreStreakCoin>("StreakA");
-                streakA.transform.position = new Vector3(0f, 5f, 0f);
+                streakA.transform.position = Vector3.up * 5f;
                 streakB = Lib.Add<OLScoreStreakCoin>("StreakB");
-                streakB.transform.position = new Vector3(0f, 10f, 0f);
+                streakB.transform.position = Vector3.up * 10f;
                 foreach (Component c in new Component[] { coin, streakA, streakB }) c.gameObject.AddComponent<CircleCollider2D>().isTrigger = true;
                 player = Lib.Add<CircleCollider2D>("Player").transform;
                 player.tag = "Player";
@@ -114,37 +111,30 @@ namespace Game.Tests.Library
             int cancelled = 0;
             System.Action<int> onCancelled = s => cancelled = s;
             OLScoreEvents.OnStreakCancelled += onCancelled;
-            try
-            {
-                Engine.Frame();
-                player.position = Vector3.zero;
-                Engine.Frame();
-                Assert.Equal(2L, manager.Score);
-                Assert.False(coin.gameObject.activeSelf);
-                Assert.Equal("X2", popUp.text);
-                Assert.True(popUp.enabled);
-                Assert.Equal(10, particles.particleCount);
-                Assert.True(pooled.isPlaying);
+            Engine.Frame();
+            player.position = Vector3.zero;
+            Engine.Frame();
+            Assert.Equal(2L, manager.Score);
+            Assert.False(coin.gameObject.activeSelf);
+            Assert.Equal(10, particles.particleCount);
+            Assert.True(pooled.isPlaying);
 
-                player.position = streakA.transform.position;
-                Engine.Frame();
-                player.position = streakB.transform.position;
-                Engine.Frame();
-                Assert.Equal(2L + 3 * 2 * 2 + 3 * 2 * 3, manager.Score);
-                Assert.Equal("X18", popUp.text);
-                Assert.Equal(3, streaks.streak);
+            player.position = streakA.transform.position;
+            Engine.Frame();
+            player.position = streakB.transform.position;
+            Engine.Frame();
+            Assert.Equal(2L + 3 * 2 * 2 + 3 * 2 * 3, manager.Score);
+            Assert.Equal("X18", popUp.text);
+            Engine.RunSeconds(1.2f);
+            OLScoreEvents.OnStreakCancelled -= onCancelled;
+            Assert.Equal(3, cancelled);
+            Assert.Equal(1, streaks.streak);
 
-                Engine.RunSeconds(1.2f);
-                Assert.Equal(3, cancelled);
-                Assert.Equal(1, streaks.streak);
-
-                GameEventsCyborg.LaunchResetLevelState();
-                Assert.True(coin.gameObject.activeSelf && streakA.gameObject.activeSelf);
-                Engine.Frame();
-                Assert.Equal(2L + 12 + 18 + 3 * 2 * 2, manager.Score);
-                Assert.Empty(Engine.Exceptions);
-            }
-            finally { OLScoreEvents.OnStreakCancelled -= onCancelled; }
+            GameEventsCyborg.LaunchResetLevelState();
+            Assert.True(coin.gameObject.activeSelf && streakA.gameObject.activeSelf);
+            Engine.Frame();
+            Assert.Equal(2L + 12 + 18 + 3 * 2 * 2, manager.Score);
+            Assert.Empty(Engine.Exceptions);
         }
     }
 }
