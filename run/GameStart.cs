@@ -15,6 +15,19 @@ namespace Game.Run
     {
         static Joystick heldJoystick;
 
+        static GameStart()
+        {
+            AndroidJavaObject.Called += AnswerPhoneCall;
+        }
+
+        /// <summary>The phone's side of the activity: to showVideo it plays the rewarded ad (as --ad sets) and sends
+        /// how it ended to the game manager's object.</summary>
+        static void AnswerPhoneCall(string method, object[] args)
+        {
+            if (method != "showVideo") return;
+            VoodooSauce.ShowRewardedVideo(watched => GameObject.Find("GameManager").SendMessage(watched ? "watchVideoSuccess" : "watchVideoFailed"), "showVideo");
+        }
+
         /// <summary>A fresh engine, the options applied, scene 0 loaded and one second run.</summary>
         public static void Boot(Options options)
         {

@@ -220,7 +220,7 @@ namespace Game.Run
         }
 
         /// <summary>A screen's canvas under its script's object, shown and hidden by ShowGUIFor.</summary>
-        static Canvas ScreenCanvas(MonoBehaviour screen, string canvasName, bool shown)
+        public static Canvas ScreenCanvas(MonoBehaviour screen, string canvasName, bool shown)
         {
             var showGUIFor = screen.gameObject.AddComponent<ShowGUIFor>();
             Canvas canvas = NewCanvas(canvasName, screen.transform);

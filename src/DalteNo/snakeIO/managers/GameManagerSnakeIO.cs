@@ -1,7 +1,6 @@
 using Assets.com.cyborgAssets.events;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.DalteNo.snakeIO.energy;
-using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers
@@ -101,7 +100,7 @@ namespace Assets.com.DalteNo.snakeIO.managers
         }
         public void watchVideoFailed()
         {
-            SnakeDestroyerModule.Instance.watchVideoFailed();
+            managersRefs.localPlayer.SnakeDestroyerModule.watchVideoFailed();
         }
     }
 }
