@@ -27,6 +27,7 @@ namespace Game.Run
             VoodooSauce.RewardedAdAvailable = options.Ad != "none";
             VoodooSauce.RewardedAdWatched = options.Ad == "watched";
             foreach (var remote in options.Remote) RemoteSettings.Set(remote.Key, remote.Value);
+            Trailer.Enabled = options.Trailer;
             SceneRegistry.Register(0, "InitScene", InitScene.Build);
             SceneRegistry.Register(1, "GameScene", GameScene.Build);
             SceneRegistry.LoadNow(0);
@@ -72,6 +73,7 @@ namespace Game.Run
                     Messages.Broadcast("OnApplicationPause", false);
                     Engine.Frame();
                     break;
+                case "press": Press(step[1], step[2], step.Skip(3).ToArray()); break;
                 default: throw new ArgumentException("Unknown step: " + string.Join(" ", step));
             }
         }
@@ -84,6 +86,39 @@ namespace Game.Run
             Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable);
             if (button == null) Engine.Log("click: no active, interactable button named " + name);
             else button.onClick.Invoke();
+            Engine.Frame();
+        }
+
+        /// <summary>Calls the [EditorButton] method of a component on the active object named so, as the inspector's
+        /// button does: the arguments converted to the parameters' types, the defaults for those not given. Then runs
+        /// a frame.</summary>
+        static void Press(string objectName, string methodName, string[] args)
+        {
+            GameObject go = GameObject.Find(objectName);
+            Component target = null;
+            MethodInfo method = null;
+            foreach (Component c in go != null ? go.GetComponents<Component>() : new Component[0])
+            {
+                for (Type t = c.GetType(); method == null && t != null; t = t.BaseType)
+                {
+                    method = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == methodName && m.IsDefined(typeof(EditorButtonAttribute), false));
+                }
+                if (method != null) { target = c; break; }
+            }
+            if (method == null) Engine.Log("press: no [EditorButton] method " + methodName + " on an active object named " + objectName);
+            else
+            {
+                ParameterInfo[] ps = method.GetParameters();
+                var values = new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++)
+                {
+                    Type type = ps[i].ParameterType;
+                    if (i < args.Length) values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+                    else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+                }
+                Deliver(() => method.Invoke(target, values));
+            }
             Engine.Frame();
         }
 

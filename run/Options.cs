@@ -9,6 +9,7 @@ namespace Game.Run
         public string Cohort = "";
         public string Ad = "watched";
         public string DataDir = "save";
+        public bool Trailer;
         public readonly Dictionary<string, string> Remote = new Dictionary<string, string>();
         public readonly List<string[]> Steps = new List<string[]>();
 
@@ -25,6 +26,7 @@ namespace Game.Run
                     case "--cohort": o.Cohort = args[++i]; continue;
                     case "--ad": o.Ad = args[++i]; continue;
                     case "--data": o.DataDir = args[++i]; continue;
+                    case "--trailer": o.Trailer = true; continue;
                     case "--remote":
                         string[] kv = args[++i].Split('=', 2);
                         o.Remote[kv[0]] = kv.Length > 1 ? kv[1] : "";

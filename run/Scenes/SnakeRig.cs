@@ -136,6 +136,7 @@ namespace Game.Run
             {
                 BuildSnake(p, "AISnake" + (i + 1), PlayerType.AI, AISpawns[i].position, AISpawns[i].yaw);
             }
+            if (Trailer.Enabled) Trailer.BuildTimelineSnakes(p);
             BuildSnake(p, "PlayerSnake", PlayerType.LocalPlayer, Vector3.zero, 0f);
         }
 

@@ -59,9 +59,11 @@ namespace Assets.com.DalteNo.snakeIO.trailer
                 SetLength(snakeRefsCore, timelineModule.timelineLength);
                 snakeRefsCore.snakeModule.Speed = timelineModule.speed;
 
-                // The head starts on its timeline point, facing the timeline's way.
+                // The head starts on its timeline point, facing the timeline's way; the point that the
+                // head turns toward gradually faces it too, or the head would turn back.
                 snakeRefsCore.snakeModule.MoveSnakeToImmediate(snakeRefsCore.timelinePoint.position);
                 snakeRefsCore.snakeModule.GetHead().rotation = snakeRefsCore.timelinePoint.rotation;
+                snakeRefsCore.snakeModule.pointToLookAtGradually.rotation = snakeRefsCore.timelinePoint.rotation;
 
                 snakeRefsCore.snakeController.UnPauseSnake();
             }

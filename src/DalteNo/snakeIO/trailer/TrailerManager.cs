@@ -219,7 +219,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer
 
             SnakeRefsCore localRefs = snakes[0].GetComponent<SnakeRefsCore>();
 
-            int newSizeTotal = localRefs.snakeSizeModule.respawnSize - 1;
+            int newSizeTotal = Mathf.Max(1, localRefs.snakeSizeModule.respawnSize - 1);
 
             for (int i = 0; i < snakes.Length; i++)
             {
@@ -326,9 +326,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
                 if (refsCore.playerType == PlayerType.LocalPlayer)
                 {
                     int snakeLength = refsCore.snakeSizeModule.GetSnakeLength();
-                    // This has no lower bound, unlike the enemy version. A player of length 3 or
-                    // less calls CutAllPartsFrom with 0 or a negative index.
-                    refsCore.snakeSizeModule.CutAllPartsFrom(snakeLength - 3);
+                    // Never below the head: the cut starts at index 1 at the least.
+                    refsCore.snakeSizeModule.CutAllPartsFrom(Mathf.Max(1, snakeLength - 3));
                 }
             }
         }

@@ -21,10 +21,12 @@ namespace Assets.com.DalteNo.snakeIO.trailer.choreographySystem
         public TimelineSO_SnakeIO t_3_kill5SnakesTimeline;
         public TimelineSO_SnakeIO t_5_kill5SnakesTimeline;
 
+        [EditorButton]
         public void Start_1_FirstTimeline(float _delay)
         {
             StartTimelineWithDelay(_delay, t_1_firstTimeline);
         }
+        [EditorButton]
         public void Start_5_Kill5SnakesTimeline(float _delay)
         {
             StartTimelineWithDelay(_delay, t_5_kill5SnakesTimeline);
