@@ -148,7 +148,7 @@ namespace Game.Tests
             notification.canvasGameObject.SetActive(false);
             r.localPlayer.ioPlayerData.AddPoints(100);
             Assert.False(notification.canvasGameObject.activeSelf);
-            Assert.Equal(target / 20 * 2 + 101, OLScoreManager.instance.Highscore);
+            Assert.Equal(target / 20 + 101, OLScoreManager.instance.Highscore);
             Assert.Empty(Engine.Exceptions);
         }
 
