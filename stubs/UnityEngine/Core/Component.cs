@@ -21,17 +21,9 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return gameObjectMine.tag == tag; }
         public T GetComponent<T>() { return gameObjectMine.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObjectMine.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return gameObjectMine.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return gameObjectMine.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObjectMine.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return gameObjectMine.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return gameObjectMine.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObjectMine.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObjectMine.GetComponentInParent<T>(); }
-        public T[] GetComponentsInParent<T>() { return gameObjectMine.GetComponentsInParent<T>(); }
-        public void SendMessage(string methodName) { gameObjectMine.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObjectMine.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -57,18 +49,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
-        public Coroutine StartCoroutine(string methodName) { return Coroutines.Start(this, (IEnumerator)Messages.Send(this, methodName, null)); }
         public void StopCoroutine(Coroutine routine) { Coroutines.Stop(routine); }
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
-        public void StopAllCoroutines() { Coroutines.StopAll(this); }
-
-        public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.Add(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Invokes.Cancel(this, null); }
-        public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
-        public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class ScriptableObject : Object

@@ -17,7 +17,6 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal object waitingFor;
         internal float resumeAt;
-        internal bool realtime;
         internal bool done;
     }
 
@@ -27,15 +26,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -43,20 +34,6 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 }
 
@@ -81,11 +58,6 @@ namespace UnityEngine.StandIn
             if (co == null) return;
             co.done = true;
             running.Remove(co);
-        }
-
-        public static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running.Where(c => c.owner == (object)owner && c.routine == routine).ToArray()) Stop(co);
         }
 
         public static void StopAll(MonoBehaviour owner)
@@ -143,21 +115,6 @@ namespace UnityEngine.StandIn
         sealed class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
 
         static readonly List<Pending> pending = new List<Pending>();
-
-        public static void Add(MonoBehaviour owner, string method, float delay, float repeat)
-        {
-            pending.Add(new Pending { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
-        }
-
-        public static void Cancel(MonoBehaviour owner, string method)
-        {
-            pending.RemoveAll(p => ReferenceEquals(p.owner, owner) && (method == null || p.method == method));
-        }
-
-        public static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return pending.Any(p => ReferenceEquals(p.owner, owner) && p.method == method);
-        }
 
         public static void Clear() { pending.Clear(); }
 

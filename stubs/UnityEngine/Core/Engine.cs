@@ -49,8 +49,6 @@ namespace UnityEngine.StandIn
             return false;
         }
 
-        internal static IEnumerable<GameObject> LiveGameObjectsForScenes() { return LiveGameObjects(); }
-
         internal static void RegisterGameObject(GameObject go) { gameObjects.Add(go); }
 
         /// <summary>Marks a built object as a prefab asset: never awake, never found, only copied by Instantiate.</summary>

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -48,8 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public Scene scene { get { return SceneRegistry.SceneFor(transformMine.root.gameObject.sceneHandle); } }
-
         public void SetActive(bool value)
         {
             if (activeSelfMine == value) return;
@@ -58,8 +55,6 @@ namespace UnityEngine
             bool now = activeInHierarchy;
             if (was != now) Engine.HierarchyActiveChanged(this, now);
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -74,21 +69,7 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() { return components.Where(c => !c.isDestroyed).OfType<T>().ToArray(); }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
@@ -116,23 +97,12 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T[] GetComponentsInParent<T>()
-        {
-            var found = new List<T>();
-            for (Transform t = transformMine; t != null; t = t.parentMine) found.AddRange(t.gameObject.GetComponents<T>());
-            return found.ToArray();
-        }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
         public void SendMessage(string methodName, object value)
         {
             foreach (Component c in components.ToArray()) Messages.Send(c, methodName, value);
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null); }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value); }
 
         public static GameObject Find(string name)
         {
@@ -156,13 +126,9 @@ namespace UnityEngine
             return Engine.LiveGameObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.LiveGameObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
     }
-
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

@@ -15,22 +15,9 @@ namespace UnityEngine.SceneManagement
         internal int handleMine;
         internal SceneRegistry.Loaded loaded;
 
-        public int handle { get { return handleMine; } }
-        public string name { get { return loaded?.name; } }
         public int buildIndex { get { return loaded?.buildIndex ?? -1; } }
-        public bool isLoaded { get { return loaded != null && loaded.isLoaded; } }
         public bool IsValid() { return loaded != null; }
 
-        public GameObject[] GetRootGameObjects()
-        {
-            int h = handleMine;
-            return Engine_Roots().Where(g => g.sceneHandle == h).ToArray();
-        }
-
-        static IEnumerable<GameObject> Engine_Roots() { return Engine.LiveGameObjectsForScenes().Where(g => g.transform.parent == null); }
-
-        public static bool operator ==(Scene a, Scene b) { return a.handleMine == b.handleMine; }
-        public static bool operator !=(Scene a, Scene b) { return a.handleMine != b.handleMine; }
         public override bool Equals(object obj) { return obj is Scene s && s.handleMine == handleMine; }
         public override int GetHashCode() { return handleMine; }
     }
@@ -40,36 +27,19 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
-        public static int sceneCount { get { return SceneRegistry.loadedScenes.Count(s => s.isLoaded); } }
-        public static int sceneCountInBuildSettings { get { return SceneRegistry.builders.Count; } }
-
         public static Scene GetActiveScene() { return SceneRegistry.SceneFor(SceneRegistry.ActiveHandle); }
-        public static bool SetActiveScene(Scene scene) { SceneRegistry.ActiveHandle = scene.handle; return true; }
-        public static Scene GetSceneAt(int index) { return SceneRegistry.SceneFor(SceneRegistry.loadedScenes.Where(s => s.isLoaded).ElementAt(index).handle); }
         public static Scene GetSceneByName(string name)
         {
             var l = SceneRegistry.loadedScenes.LastOrDefault(s => s.isLoaded && s.name == name);
             return l == null ? default(Scene) : SceneRegistry.SceneFor(l.handle);
         }
-        public static Scene GetSceneByBuildIndex(int buildIndex)
-        {
-            var l = SceneRegistry.loadedScenes.LastOrDefault(s => s.isLoaded && s.buildIndex == buildIndex);
-            return l == null ? default(Scene) : SceneRegistry.SceneFor(l.handle);
-        }
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { SceneRegistry.Queue(SceneRegistry.ByIndex(sceneBuildIndex), mode); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { SceneRegistry.Queue(SceneRegistry.ByName(sceneName), mode); }
 
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return SceneRegistry.Queue(SceneRegistry.ByIndex(sceneBuildIndex), mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return SceneRegistry.Queue(SceneRegistry.ByName(sceneName), mode); }
 
         public static AsyncOperation UnloadSceneAsync(string sceneName) { return SceneRegistry.QueueUnload(s => s.name == sceneName); }
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return SceneRegistry.QueueUnload(s => s.buildIndex == sceneBuildIndex); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return SceneRegistry.QueueUnload(s => s.handle == scene.handle); }
 
         internal static void RaiseLoaded(Scene scene, LoadSceneMode mode) { sceneLoaded?.Invoke(scene, mode); }
         internal static void RaiseUnloaded(Scene scene) { sceneUnloaded?.Invoke(scene); }
@@ -82,9 +52,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete()
