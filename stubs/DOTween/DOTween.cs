@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad, InOutSine, OutBack }
+    public enum Ease { Unset, Linear, InOutSine, OutBack }
 
     public enum LoopType { Yoyo = 1, Incremental = 2 }
 

@@ -12,8 +12,6 @@ public class Joystick : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     Vector2 input = Vector2.zero;
 
     public Vector2 Direction { get { return input; } }
-    public float Horizontal { get { return input.x; } }
-    public float Vertical { get { return input.y; } }
 
     public void OnPointerDown(PointerEventData eventData)
     {

@@ -8,7 +8,6 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -17,14 +16,11 @@ namespace UnityEngine.Events
         internal List<Delegate> runtime = new List<Delegate>();
 
         protected void AddCall(Delegate call) { runtime.Add(call); }
-        protected void RemoveCall(Delegate call) { runtime.Remove(call); persistent.Remove(call); }
 
         /// <summary>A listener as the inspector wires it: kept by RemoveAllListeners, copied with its object.</summary>
         protected void AddPersistentCall(Delegate call) { persistent.Add(call); }
 
         public void RemoveAllListeners() { runtime.Clear(); }
-
-        public int GetPersistentEventCount() { return persistent.Count; }
 
         protected Delegate[] Calls()
         {
@@ -56,7 +52,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
         public void AddPersistentListener(UnityAction call) { AddPersistentCall(call); }
 
         public void Invoke()
@@ -68,26 +63,11 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
         public void AddPersistentListener(UnityAction<T0> call) { AddPersistentCall(call); }
 
         public void Invoke(T0 arg0)
         {
             foreach (Delegate d in Calls()) Run(() => ((UnityAction<T0>)d)(arg0));
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-        public void AddPersistentListener(UnityAction<T0, T1> call) { AddPersistentCall(call); }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in Calls()) Run(() => ((UnityAction<T0, T1>)d)(arg0, arg1));
         }
     }
 }
