@@ -59,24 +59,8 @@ namespace UnityEngine
     {
         int mask;
 
-        public int value { get { return mask; } set { mask = value; } }
-
         public static implicit operator int(LayerMask layerMask) { return layerMask.mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { mask = intVal }; }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? Layers.Names[layer] ?? "" : ""; }
-        public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(Layers.Names, layerName); }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int result = 0;
-            foreach (string n in layerNames)
-            {
-                int layer = NameToLayer(n);
-                if (layer >= 0) result |= 1 << layer;
-            }
-            return result;
-        }
     }
 }
 

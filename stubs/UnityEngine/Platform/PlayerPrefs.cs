@@ -53,25 +53,7 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(Values.ints, key, value); }
-        public static void SetFloat(string key, float value) { Set(Values.floats, key, value); }
-        public static void SetString(string key, string value) { Set(Values.strings, key, value); }
-        public static int GetInt(string key, int defaultValue = 0) { return Values.ints.TryGetValue(key, out int v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Values.floats.TryGetValue(key, out float v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return Values.strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static bool HasKey(string key) { return Values.ints.ContainsKey(key) || Values.floats.ContainsKey(key) || Values.strings.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            DeleteKeyOnly(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            store = new Store();
-            loadedPath = FilePath;
-            Save();
-        }
 
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, options)); }
     }

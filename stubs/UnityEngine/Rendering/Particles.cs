@@ -9,22 +9,16 @@ namespace UnityEngine
         public float startSize = 1f;
         public float startSpeed = 5f;
 
-        [NonSerialized] bool playing;
         [NonSerialized] int emitted;
-
-        public bool isPlaying { get { return playing; } }
 
         // Every particle emitted so far (none dies in the stand-in).
         public int particleCount { get { return emitted; } }
 
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
         public void Emit(int count) { emitted += count; }
         public void Emit(EmitParams emitParams, int count) { emitted += count; }
 
         public struct EmitParams
         {
-            public Vector3 position;
             public Color startColor;
         }
     }
