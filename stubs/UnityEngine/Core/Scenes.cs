@@ -51,12 +51,10 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get; internal set; }
         public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
-            isDone = true;
             completed?.Invoke(this);
         }
     }

@@ -27,6 +27,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 }
