@@ -22,6 +22,7 @@ namespace Game.Run
             {
                 if (go.transform.parent == null) Walk(go, false, sb);
             }
+            sb.Append(WorldPrint.Describe());
             return sb.ToString();
         }
 

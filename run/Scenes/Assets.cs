@@ -27,6 +27,7 @@ namespace Game.Run
         public SnakeSkinsListSO snakeSkins;
         public SnakeSkinsListSO oldSnakeSkins;
         public ShopItems shopItems;
+        public ShopItemsContainer shopContainer;
         public EnergySkinGroupSO defaultEnergyGroup;
         public EnergySkinGroupsList energyGroups;
         public TimeyTracker timeyTracker;
@@ -43,6 +44,9 @@ namespace Game.Run
             ("Purple", new Color(0.6f, 0.3f, 0.9f), ColorsEnum.Purple),
             ("Orange", new Color(1f, 0.55f, 0.15f), ColorsEnum.Orange),
         };
+
+        /// <summary>Each skin's price in coins and the run's points (percent of the target score) that unlock it.</summary>
+        static readonly (int price, int percent)[] ShopTerms = { (0, 0), (0, 0), (100, 1), (200, 2), (400, 5), (800, 10) };
 
         public static GameAssets Create()
         {
@@ -80,8 +84,12 @@ namespace Game.Run
             a.oldSnakeSkins.name = "SnakeSkinsListOld";
             a.oldSnakeSkins.list.AddRange(a.skins.GetRange(0, 3));
 
+            // The shop: two skins free from the start, the others bought with coins or earned when a run's
+            // points reach a share (in percent) of the target score; the player starts with some coins.
             a.shopItems = ScriptableObject.CreateInstance<ShopItems>();
             a.shopItems.name = "ShopItems";
+            a.shopItems.Coins = 250;
+            a.shopItems.showUnlockedItemRedNotification = true;
             for (int i = 0; i < a.skins.Count; i++)
             {
                 SnakeSkinSO skin = a.skins[i];
@@ -91,17 +99,25 @@ namespace Game.Run
                     uniqueSaveID = "SnakeSkin" + SkinLooks[i].name,
                     shopIcon = Art.BlankSprite("Icon" + SkinLooks[i].name),
                     snakeIOSkinSO = skin,
-                    startUnlocked = i == 0,
+                    startUnlocked = i < 2,
                     startSelected = i == 0,
-                    price = i == 0 ? 0 : 100 * i,
+                    price = ShopTerms[i].price,
+                    isAchievementType = ShopTerms[i].percent > 0,
+                    achievemntTypeUniqueSaveID = ShopTerms[i].percent > 0 ? ConstantsSnakeIO.ShopAchievementProgressID : "",
+                    achievementPointsToUnlock = ShopTerms[i].percent,
                     savedData = new ShopSingleItemSavedData(),
                 });
             }
             a.shopItems.achievementTypesList.Add(new AchievementType
             {
                 uniqueSaveID = ConstantsSnakeIO.ShopAchievementProgressID,
+                descriptionBeforeValue = "Reach",
+                descriptionAfterValue = "%",
                 savedData = new AchievementTypeSavedData(),
             });
+            a.shopContainer = ScriptableObject.CreateInstance<ShopItemsContainer>();
+            a.shopContainer.name = "ShopItemsContainer";
+            a.shopContainer.shopItems = a.shopItems;
 
             a.defaultEnergyGroup = EnergyGroup("Default");
             a.energyGroups = ScriptableObject.CreateInstance<EnergySkinGroupsList>();

@@ -220,7 +220,7 @@ namespace Game.Run
         }
 
         /// <summary>A screen's canvas under its script's object, shown and hidden by ShowGUIFor.</summary>
-        static Canvas ScreenCanvas(MonoBehaviour screen, string canvasName, bool shown)
+        public static Canvas ScreenCanvas(MonoBehaviour screen, string canvasName, bool shown)
         {
             var showGUIFor = screen.gameObject.AddComponent<ShowGUIFor>();
             Canvas canvas = NewCanvas(canvasName, screen.transform);
@@ -230,7 +230,7 @@ namespace Game.Run
             return canvas;
         }
 
-        static ScaleUpDown Pulse(GameObject go)
+        public static ScaleUpDown Pulse(GameObject go)
         {
             var pulse = go.AddComponent<ScaleUpDown>();
             pulse.minScale = Vector3.one;

@@ -332,12 +332,12 @@ namespace Assets.com.DalteNo.snakeIO
         #region event handle - used to show tips, only when achievement gui is hidden ( i.e. the game is available )
         public void OnShowedAchievementGUI()
         {
-            oMGuiSnakeIOMainMenu.tipsLabel.gameObject.SetActive(false);
+            OMGuiSnakeIOMainMenu.instance.tipsLabel.gameObject.SetActive(false);
         }
 
         public void OnHidedAchievementGUI()
         {
-            oMGuiSnakeIOMainMenu.tipsLabel.gameObject.SetActive(true);
+            OMGuiSnakeIOMainMenu.instance.tipsLabel.gameObject.SetActive(true);
         }
         #endregion
     }

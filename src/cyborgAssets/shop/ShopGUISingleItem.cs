@@ -251,6 +251,7 @@ public class ShopGUISingleItem : MonoBehaviour
             // HideShopScene is called only when the shop closes on select, and the top notice
             // shows only then.
             shopItems.HideShopScene();
+            OMGUI_ShopItems.instance.HideGUI();
 
             //top notification
             if (shopGUIManager.showTopNotificationOnSelectingItem)
