@@ -115,6 +115,7 @@ namespace Game.Run
             Transform mesh = Child(body.transform, "Mesh", Vector3.zero);
             mesh.gameObject.AddComponent<MeshFilter>();
             part.bodyMeshRenderer = mesh.gameObject.AddComponent<MeshRenderer>();
+            part.bodyMeshRenderer.sharedMaterial = Art.BlankMaterial(name);
             return Engine.MarkAsPrefab(body);
         }
 
@@ -124,6 +125,7 @@ namespace Game.Run
             GameObject head = new GameObject(name);
             head.AddComponent<MeshFilter>();
             var renderer = head.AddComponent<MeshRenderer>();
+            renderer.sharedMaterial = Art.BlankMaterial(name);
             head.AddComponent<SnakeSkin_3DModelHeadRefs>().headMeshRenderer = renderer;
             return Engine.MarkAsPrefab(head);
         }
