@@ -1,10 +1,9 @@
-// What the 3D view of scene 1 shows, in two lines under the canvases: the camera (and the menu anchor it
-// rests at), its background colour, the ground, the water and the energy skin; the snakes' skins.
+// What the screen shows of the 3D view besides the arena, in words: the camera (and the menu point it rests at)
+// and its background, the ground and the water, the snakes' skins.
 using System.Linq;
 using System.Text;
 using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 
@@ -12,29 +11,26 @@ namespace Game.Run
 {
     public static class WorldPrint
     {
-        public static string Describe()
+        public static void Describe(StringBuilder sb)
         {
             ManagersRefs r = ManagersRefs.instance;
             Camera cam = Camera.main;
-            if (r == null || cam == null) return "";
-            var sb = new StringBuilder("(world) camera ").Append(cam.name);
+            if (r == null || r.localPlayer == null || cam == null) return;
+            sb.Append("[View]\n  Camera: ").Append(cam.name);
             MenuSnakeManager menu = r.menuSnakeManager;
             foreach (Transform point in new[] { menu.menuCameraPoint, menu.shopCameraPoint })
             {
                 if (cam.gameObject == menu.menuCamera && Vector3.Distance(cam.transform.position, point.position) < 0.01f) sb.Append(" at ").Append(point.name);
             }
-            sb.Append(", background ").Append(cam.backgroundColor.ToString("0.##"));
+            sb.Append(", background ").Append(cam.backgroundColor.ToString("0.##")).Append("\n");
             GroundSkin ground = r.groundSkinsModule.lastSelectedSkin;
             if (ground != null)
             {
-                sb.Append(", ground ").Append(ground.name);
-                if (ground.groundType != GroundTypesEnum.GameObject)
-                    sb.Append(" (").Append(ground.groundReference.name).Append(" ").Append(ground.groundType).Append(")");
+                sb.Append("  Ground: ").Append(ground.name);
+                if (ground.groundType != GroundTypesEnum.GameObject) sb.Append(" (").Append(ground.groundReference.name).Append(" ").Append(ground.groundType).Append(")");
+                sb.Append(", water ").Append(r.groundSkinsModule.waterParent.activeSelf ? "on" : "off").Append("\n");
             }
-            sb.Append(", water ").Append(r.groundSkinsModule.waterParent.activeSelf ? "on" : "off");
-            EnergySkinModule energy = r.instantiationManager.energyParent.GetComponentsInChildren<EnergySkinModule>().FirstOrDefault();
-            if (energy != null && energy.selectedSkin != null) sb.Append(", energy ").Append(energy.selectedSkin.name);
-            sb.Append("\n(snakes)");
+            sb.Append("  Skins:");
             if (menu.menuSnake.activeInHierarchy)
             {
                 sb.Append(" menu ").Append(SkinName(menu.snakeRefsCore));
@@ -43,7 +39,7 @@ namespace Game.Run
             }
             sb.Append(" player ").Append(SkinName(r.localPlayer)).Append(", AI");
             foreach (SnakeRefsCore snake in r.snakesList.Where(s => s != null && s.IsAI())) sb.Append(" ").Append(SkinName(snake));
-            return sb.Append("\n").ToString();
+            sb.Append("\n");
         }
 
         static string SkinName(SnakeRefsCore snake)
