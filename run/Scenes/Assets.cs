@@ -46,7 +46,7 @@ namespace Game.Run
         };
 
         /// <summary>Each skin's price in coins and the run's points (percent of the target score) that unlock it.</summary>
-        static readonly (int price, int percent)[] ShopTerms = { (0, 0), (0, 0), (100, 1), (200, 2), (400, 5), (800, 10) };
+        static readonly (int price, int percent)[] ShopTerms = { (0, 0), (0, 0), (100, 1), (200, 10), (400, 25), (800, 50) };
 
         public static GameAssets Create()
         {

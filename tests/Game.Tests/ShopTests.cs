@@ -160,7 +160,7 @@ namespace Game.Tests
         {
             GameStart.Boot(TestGame.Options());
             string id = ConstantsSnakeIO.ShopAchievementProgressID;
-            var steps = new (int points, string unlocked)[] { (0, null), (1, "Red"), (1, null), (10, "Yellow"), (10, "Purple"), (10, "Orange"), (10, null) };
+            var steps = new (int points, string unlocked)[] { (0, null), (1, "Red"), (9, null), (50, "Yellow"), (50, "Purple"), (50, "Orange"), (50, null) };
             foreach (var (points, unlocked) in steps)
             {
                 var before = Shop.shopItemsList.Where(i => i.savedData.isUnlocked).ToList();
@@ -196,8 +196,8 @@ namespace Game.Tests
             Assert.Equal("SkinYellow", MenuSnake.snakeSkinModule.selectedSkin.name);
             Assert.True(MenuSnakeIsBlack());
             Assert.True(achievement.achievementDescriptionGO.activeSelf);
-            Assert.Equal("Reach 2 % ", achievement.achievementLabel.text);
-            Assert.Equal(0.5f, achievement.achievementSlider.value);
+            Assert.Equal("Reach 10 % ", achievement.achievementLabel.text);
+            Assert.Equal(0.1f, achievement.achievementSlider.value);
             Assert.False(menu.tipsLabel.gameObject.activeSelf);
 
             Step("click", "RightArrow");
