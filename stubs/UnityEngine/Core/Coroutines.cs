@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: coroutines (yield null, WaitForSeconds and their kin, nested routines)
-// and Invoke, run in the player loop after Update.
+// run in the player loop after Update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -106,27 +106,6 @@ namespace UnityEngine.StandIn
             }
             co.done = true;
             running.Remove(co);
-        }
-    }
-
-    internal static class Invokes
-    {
-        sealed class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
-
-        static readonly List<Pending> pending = new List<Pending>();
-
-        public static void Clear() { pending.Clear(); }
-
-        public static void Run()
-        {
-            foreach (Pending p in pending.ToArray())
-            {
-                if (p.owner.isDestroyed) { pending.Remove(p); continue; }
-                if (Time.time < p.at || !p.owner.gameObject.activeInHierarchy) continue;
-                if (p.repeat > 0f) p.at += p.repeat;
-                else pending.Remove(p);
-                Messages.Send(p.owner, p.method, null);
-            }
         }
     }
 }

@@ -299,7 +299,6 @@ namespace UnityEngine.StandIn
             deferred = null;
             fixedAccumulator = 0f;
             Coroutines.Clear();
-            Invokes.Clear();
             SceneRegistry.Reset();
             Time.Reset();
             LogLines.Clear();
@@ -328,7 +327,6 @@ namespace UnityEngine.StandIn
             }
             RunStarts();
             ForEachActive(m => m.Update);
-            Invokes.Run();
             Coroutines.Run(false);
             ForEachActive(m => m.LateUpdate);
             AfterUpdates?.Invoke();

@@ -63,12 +63,3 @@ namespace UnityEngine
         public static implicit operator LayerMask(int intVal) { return new LayerMask { mask = intVal }; }
     }
 }
-
-namespace UnityEngine.StandIn
-{
-    // The project's layer names (a project setting): the start names its layers here.
-    public static class Layers
-    {
-        public static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
-    }
-}
