@@ -32,7 +32,7 @@ namespace Game.Run
         public static void Boot(Options options)
         {
             Engine.Reset();
-            GameStatics.Restore();
+            RestoreGameStatics();
             heldJoystick = null;
             Application.persistentDataPath = options.DataDir;
             UnityEngine.Random.InitState(options.Seed);
@@ -48,7 +48,9 @@ namespace Game.Run
         }
 
         /// <summary>The game's static fields back at their first values at each boot, as in a fresh process (tests
-        /// boot many times in one).</summary>
+        /// boot many times in one); the first call, before any game code runs, keeps those values.</summary>
+        public static void RestoreGameStatics() { GameStatics.Restore(); }
+
         static class GameStatics
         {
             static List<KeyValuePair<FieldInfo, object>> initial;

@@ -22,6 +22,7 @@ namespace Game.Tests
         public static void Fresh()
         {
             UnityEngine.StandIn.Engine.Reset();
+            GameStart.RestoreGameStatics();
             UnityEngine.Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-tests", Guid.NewGuid().ToString("N"));
             UnityEngine.StandIn.Engine.LogWriter = null;
         }
