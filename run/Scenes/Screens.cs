@@ -96,27 +96,30 @@ namespace Game.Run
             return s;
         }
 
-        /// <summary>MainMenuGUISnakeIO comes after the managers, so that the cohort tests in
-        /// GameManagerSnakeIO.Start have chosen the menu that its Start fills; the inspector's listeners of
-        /// the menus' buttons point at it.</summary>
+        /// <summary>Each main menu's canvas carries its MainMenuGUISnakeIO, which that menu's buttons call: hidden and
+        /// shown with its menu, so that its OnEnable checks the start-longer gate and saves the TimeyTracker each time the
+        /// menu opens, and its OnDisable stops the ad check. The controllers are added after the managers, so that their
+        /// Start comes after the cohort tests of GameManagerSnakeIO.Start, which hide the menus not chosen: only the
+        /// chosen menu's controller starts and fills it. mainMenuGUI is the new menu's (the default).</summary>
         public static void BuildMainMenuController(GameSceneParts p)
         {
             Screens s = p.screens;
-            s.mainMenuGUI = new GameObject("MainMenuGUI").AddComponent<MainMenuGUISnakeIO>();
-            s.mainMenuGUI.oMGuiSnakeIOMainMenu = s.newMenu;
-            s.mainMenuGUI.countdownDuration = 3f;
-            s.mainMenuGUI.START_LONGER_ONLY_SHOW_AFTER_SECONDS = 120f;
-            s.mainMenuGUI.startLongerButton = s.newMenu.transform.Find("MainMenu/StartLonger").gameObject;
             foreach (OMGuiSnakeIOMainMenu menu in new[] { s.oldMenu, s.v3Menu, s.newMenu })
             {
                 Transform c = menu.transform.Find("MainMenu");
-                menu.playButton.onClick.AddPersistentListener(s.mainMenuGUI.StartButtonActions);
+                var gui = c.gameObject.AddComponent<MainMenuGUISnakeIO>();
+                gui.oMGuiSnakeIOMainMenu = menu;
+                gui.countdownDuration = 3f;
+                gui.START_LONGER_ONLY_SHOW_AFTER_SECONDS = 120f;
+                gui.startLongerButton = c.Find("StartLonger").gameObject;
+                menu.playButton.onClick.AddPersistentListener(gui.StartButtonActions);
                 menu.playButton.onClick.AddPersistentListener(menu.HideGUI);
-                menu.playerNameInputField.onEndEdit.AddPersistentListener(s.mainMenuGUI.SetPlayerName);
-                c.Find("StartLonger").GetComponent<Button>().onClick.AddPersistentListener(s.mainMenuGUI.StartLongerButtonActions);
-                c.Find("Shop").GetComponent<Button>().onClick.AddPersistentListener(s.mainMenuGUI.ShowShopButtonActions);
-                c.Find("CreditsButton").GetComponent<Button>().onClick.AddPersistentListener(s.mainMenuGUI.ShowCredits);
-                c.Find("SettingsButton").GetComponent<Button>().onClick.AddPersistentListener(s.mainMenuGUI.ShowVoodooSettingsPanel);
+                menu.playerNameInputField.onEndEdit.AddPersistentListener(gui.SetPlayerName);
+                c.Find("StartLonger").GetComponent<Button>().onClick.AddPersistentListener(gui.StartLongerButtonActions);
+                c.Find("Shop").GetComponent<Button>().onClick.AddPersistentListener(gui.ShowShopButtonActions);
+                c.Find("CreditsButton").GetComponent<Button>().onClick.AddPersistentListener(gui.ShowCredits);
+                c.Find("SettingsButton").GetComponent<Button>().onClick.AddPersistentListener(gui.ShowVoodooSettingsPanel);
+                s.mainMenuGUI = gui;
             }
         }
 

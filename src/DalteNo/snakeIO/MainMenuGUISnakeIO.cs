@@ -156,7 +156,7 @@ namespace Assets.com.DalteNo.snakeIO
             {
                 // The answer is computed once per enable and held in startLongerEnoughTimePassed.
                 // The 0.5 s check only re-reads ad availability.
-                bool hasTimePassed = timeyTracker.HasTimePassed(START_LONGER_AFTER_ID, START_LONGER_ONLY_SHOW_AFTER_SECONDS);
+                bool hasTimePassed = timeyTracker.HasAccumilatedTimePassed(START_LONGER_AFTER_ID, START_LONGER_ONLY_SHOW_AFTER_SECONDS);
                 if (hasTimePassed)
                 {
                     startLongerEnoughTimePassed = true;

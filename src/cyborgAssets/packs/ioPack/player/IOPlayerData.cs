@@ -87,12 +87,12 @@ namespace Assets.com.cyborgAssets.packs.ioPack.player
     [EditorButton]
     public void LoadData()
     {
+            playerName = "功夫熊猫";
             if (BayatGames.SaveGameFree.SaveGame.Exists("LocalPlayerName"))
             {
                 // The current name is passed as the fallback value for the load.
                 playerName = BayatGames.SaveGameFree.SaveGame.Load("LocalPlayerName",playerName);
             }
-            playerName = "功夫熊猫";
 
         }
 
