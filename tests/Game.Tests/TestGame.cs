@@ -17,5 +17,13 @@ namespace Game.Tests
             UnityEngine.StandIn.Engine.LogWriter = null;
             return o;
         }
+
+        /// <summary>Options for a later start of the program on the data folder of an earlier one.</summary>
+        public static Options Again(Options earlier, params string[] args)
+        {
+            Options o = Options(args);
+            o.DataDir = earlier.DataDir;
+            return o;
+        }
     }
 }
