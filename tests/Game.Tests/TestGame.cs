@@ -25,5 +25,13 @@ namespace Game.Tests
             o.DataDir = earlier.DataDir;
             return o;
         }
+
+        /// <summary>A fresh engine with a data folder of its own and no console output, for a test that builds its objects itself.</summary>
+        public static void Fresh()
+        {
+            UnityEngine.StandIn.Engine.Reset();
+            UnityEngine.Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "snake-tests", Guid.NewGuid().ToString("N"));
+            UnityEngine.StandIn.Engine.LogWriter = null;
+        }
     }
 }
