@@ -4,6 +4,7 @@ using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.cyborgAssets.time.timeyTrackerSystem;
 using Assets.com.DalteNo.snakeIO.managers;
+using Assets.com.DalteNo.snakeIO.snake;
 using Game.Run;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -16,21 +17,42 @@ namespace Game.Tests
         static bool Shown(MonoBehaviour screen, string canvas) { return screen.transform.Find(canvas).gameObject.activeInHierarchy; }
         static string Tip() { return OMGuiSnakeIOMainMenu.instance.tipsLabel.text; }
         static void Step(params string[] step) { GameStart.RunStep(step); }
+        static SnakeRefsCore Player { get { return ManagersRefs.instance.localPlayer; } }
+        static bool StartLongerShown() { return OMGuiSnakeIOMainMenu.instance.transform.Find("MainMenu/StartLonger").gameObject.activeInHierarchy; }
+
+        /// <summary>Ends the run as the game does: an AI snake grows long, and the player's head lands on its tail and dies;
+        /// the player skips the second chance and taps the loss screen, back to the main menu.</summary>
+        static void EndTheRun()
+        {
+            SnakeRefsCore ai = ManagersRefs.instance.snakesList.First(s => s.IsAI() && !s.SnakeDestroyerModule.isDestroyed);
+            ai.ioPlayerData.AddPoints(2000);
+            Engine.RunSeconds(2f);
+            ai.snakeController.PauseSnake();
+            Player.snakeModule.MoveSnakeToImmediate(ai.snakeModule.bodyParts.Last().position);
+            Engine.Frame();
+            Assert.True(Player.SnakeDestroyerModule.isDestroyed);
+            Step("click", "Skip");
+            Step("click", "TapToRestart");
+            Engine.RunSeconds(1f);
+        }
 
         [Fact]
-        public void TheTipsGoOnFromStartToStart()
+        public void EachMenuOpeningShowsTheNextTipAndTheNextStartGoesOn()
         {
             Options first = TestGame.Options();
             GameStart.Boot(first);
             Assert.Equal("Make other snakes crash into your body.", Tip());
+            Step("click", "Play");
+            EndTheRun();
+            Assert.Equal("Keep your head away from the other snakes' bodies.", Tip());
 
             GameStart.Boot(TestGame.Again(first));
-            Assert.Equal("Keep your head away from the other snakes' bodies.", Tip());
+            Assert.Equal("Circle a smaller snake to trap it.", Tip());
             Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
-        public void TheFirstPlayCountsDownAndTheTutorialHidesAtTheThirdTap()
+        public void OnlyTheFirstPlayCountsDownAndTheTutorialHidesAtTheThirdTap()
         {
             GameStart.Boot(TestGame.Options());
             GameObject tutorial = ManagersRefs.instance.tutorialCanvas;
@@ -44,6 +66,93 @@ namespace Game.Tests
             Assert.True(tutorial.activeSelf);
             Step("tap");
             Assert.False(tutorial.activeSelf);
+
+            EndTheRun();
+            Step("click", "Play");
+            Assert.False(Shown(OMGUI_SnakeIO_Countdown.instance, "CountdownScreen"));
+            Assert.True(tutorial.activeSelf);
+            Assert.False(Player.snakeController.isPaused);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheTypedNameIsSavedAtTheRunsEndAndShownAtTheNextStart()
+        {
+            Options first = TestGame.Options();
+            GameStart.Boot(first);
+            Step("type", "NameField", "Ann");
+            Assert.Equal("Ann", Player.ioPlayerData.playerName);
+            Step("click", "Play");
+            EndTheRun();
+
+            GameStart.Boot(TestGame.Again(first));
+            Assert.Equal("Ann", OMGuiSnakeIOMainMenu.instance.playerNameInputField.text);
+            Assert.Equal("Ann", Player.ioPlayerData.playerName);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheBestProgressShowsAfterTheRunAndAtTheNextStart()
+        {
+            Options first = TestGame.Options();
+            GameStart.Boot(first);
+            Step("click", "Play");
+            Player.ioPlayerData.AddPoints(3000);
+            EndTheRun();
+            OMGuiSnakeIOMainMenu menu = OMGuiSnakeIOMainMenu.instance;
+            string best = menu.bestProgressValueLabel.text.Replace('\u00a0', ' ');
+            float slider = menu.progressSlider.value;
+            Assert.StartsWith("15.", best);
+            Assert.InRange(slider, 0.15f, 0.16f);
+
+            GameStart.Boot(TestGame.Again(first));
+            Assert.Equal(best, OMGuiSnakeIOMainMenu.instance.bestProgressValueLabel.text.Replace('\u00a0', ' '));
+            Assert.Equal(slider, OMGuiSnakeIOMainMenu.instance.progressSlider.value);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        /// <summary>Plays a run of about the given seconds of game time (in half-second frames, to be quick) and ends it.</summary>
+        static void PlayARunOf(float seconds)
+        {
+            Step("click", "Play");
+            Engine.FrameSeconds = 0.5f;
+            try { Engine.RunSeconds(seconds); }
+            finally { Engine.FrameSeconds = 1f / 60f; }
+            EndTheRun();
+        }
+
+        [Fact]
+        public void TheLongerStartShowsAfterTwoMinutesOfPlayAndStartsATenthOfTheWayIn()
+        {
+            Options first = TestGame.Options();
+            GameStart.Boot(first);
+            Assert.False(StartLongerShown());
+            PlayARunOf(70f);
+            Assert.False(StartLongerShown());
+
+            GameStart.Boot(TestGame.Again(first));
+            PlayARunOf(70f);
+            Assert.True(StartLongerShown());
+
+            GameStart.Boot(TestGame.Again(first));
+            Assert.True(StartLongerShown());
+            Step("click", "StartLonger");
+            Engine.RunSeconds(1f);
+            Assert.Equal("Extra 10% Start ! ", OneMethodGUITopNotification.instance.label.text);
+            Assert.True(Player.SnakeDestroyerModule.isInvincible);
+            Engine.RunSeconds(2.1f);
+            Assert.False(Player.SnakeDestroyerModule.isInvincible);
+            Assert.True(Player.ioPlayerData.GetPoints() >= 2000);
+
+            GameStart.Boot(TestGame.Again(first, "--ad", "skipped"));
+            Step("click", "StartLonger");
+            Engine.RunSeconds(1f);
+            Assert.Equal("Ad was cancelled ", OneMethodGUITopNotification.instance.label.text);
+            Assert.False(Player.SnakeDestroyerModule.isInvincible);
+            Assert.True(Player.ioPlayerData.GetPoints() < 200);
+
+            GameStart.Boot(TestGame.Again(first, "--ad", "none"));
+            Assert.False(StartLongerShown());
             Assert.Empty(Engine.Exceptions);
         }
 
@@ -112,3 +221,4 @@ namespace Game.Tests
         }
     }
 }
+
