@@ -23,6 +23,7 @@ namespace Game.Run
                 if (go.transform.parent == null) Walk(go, false, sb);
             }
             ArenaPrint.Describe(sb);
+            WorldPrint.Describe(sb);
             return sb.ToString();
         }
 

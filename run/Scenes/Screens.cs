@@ -233,7 +233,7 @@ namespace Game.Run
             return canvas;
         }
 
-        static ScaleUpDown Pulse(GameObject go)
+        public static ScaleUpDown Pulse(GameObject go)
         {
             var pulse = go.AddComponent<ScaleUpDown>();
             pulse.minScale = Vector3.one;

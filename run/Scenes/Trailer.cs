@@ -1,12 +1,12 @@
 // Scene 1's trailer set-up (the start's --trailer), as the developer's scene held it for filming: TrailerManager
 // with the snake prefab, its own camera, the seven skins and the FPS label; TrailerRefs and what its tag lookups
 // find; EnvironmentRefs with the water; TimelinePlayer with its timeline assets, TimelineManagerTrailerSnakeIO and
-// two timeline snakes; the ground skins that the ground buttons name. Every snake carries its timeline module.
+// two timeline snakes. Every snake carries its timeline module. The ground skins that the ground buttons name are
+// scene 1's own (Shop.cs).
 using Assets.com.cyborgAssets.camera;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.DalteNo.snakeIO.constants;
 using Assets.com.DalteNo.snakeIO.enums;
-using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.managers.editorManagers;
 using Assets.com.DalteNo.snakeIO.snake;
@@ -125,8 +125,6 @@ namespace Game.Run
             player.t_5_kill5SnakesTimeline = Timeline("Kill5SnakesTimeline5",
                 Step("Hunter", new Vector3(-30f, 0f, 0f), 90f, dragon, 40, 14f),
                 Step("Prey", new Vector3(-20f, 0f, 0f), 90f, trainBlue, 10, 10f));
-
-            BuildGroundSkins(p);
         }
 
         static SnakeTimelineModule AddTimelineModule(SnakeRefsCore refs)
@@ -146,33 +144,6 @@ namespace Game.Run
             SnakeRefsCore refs = SnakeRig.BuildSnake(p, "SnakePrefab", PlayerType.LocalPlayer, Vector3.zero, 0f);
             AddTimelineModule(refs);
             return Engine.MarkAsPrefab(refs.gameObject);
-        }
-
-        /// <summary>The test grounds of GroundSkinsModule, off until a ground button picks one.</summary>
-        static void BuildGroundSkins(GameSceneParts p)
-        {
-            GroundSkinsModule m = p.refs.groundSkinsModule;
-            Transform parent = p.defaultGround.transform.parent;
-            m.oldBlack = Ground(p, parent, "GroundOldBlack", new Color(0.05f, 0.05f, 0.05f), ColorsEnum.None, true);
-            m.inkScapeGrey = Ground(p, parent, "GroundInkscapeGrey", new Color(0.4f, 0.4f, 0.42f), ColorsEnum.None, true);
-            m.inkScapeGreyLighert1 = Ground(p, parent, "GroundInkscapeGreyLighter1", new Color(0.5f, 0.5f, 0.52f), ColorsEnum.None, true);
-            m.greenAngled = Ground(p, parent, "GroundGreenAngled", new Color(0.3f, 0.6f, 0.25f), ColorsEnum.Green, false);
-            m.greenFlat = Ground(p, parent, "GroundGreenFlat", new Color(0.35f, 0.7f, 0.3f), ColorsEnum.Green, false);
-            m.stripedGrey = Ground(p, parent, "GroundStripedGrey", new Color(0.45f, 0.45f, 0.45f), ColorsEnum.None, true);
-            m.polyGrey = Ground(p, parent, "GroundPolyGrey", new Color(0.55f, 0.55f, 0.58f), ColorsEnum.None, true);
-        }
-
-        static GroundSkin Ground(GameSceneParts p, Transform parent, string name, Color cameraColor, ColorsEnum visibility, bool water)
-        {
-            GameObject go = GameScene.Go(name, parent);
-            var skin = go.AddComponent<GroundSkin>();
-            skin.groundType = GroundTypesEnum.GameObject;
-            skin.energySkinGroupSO = p.assets.defaultEnergyGroup;
-            skin.cameraColor3 = cameraColor;
-            skin.colorToPreventVisibility = visibility;
-            skin.waterEnabled = water;
-            go.SetActive(false);
-            return skin;
         }
 
         static SnakeSkinSO Skin(string name, Color color, ColorsEnum group)
