@@ -7,6 +7,7 @@ using Assets.com.cyborgAssets.sfx.clairSystem;
 using Assets.com.cyborgAssets.sfx.sfxCollections;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.cyborgAssets.shop.shopArrowsGUI;
+using Assets.com.DalteNo.snakeIO;
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.enums;
 using Assets.com.DalteNo.snakeIO.groundSkins;
@@ -129,8 +130,9 @@ namespace Game.Run
             achievement.achievementLabel = Screens.Label(achievement.achievementDescriptionGO.transform, "AchievementLabel", "");
             achievement.achievementSlider = Screens.Sld(achievement.achievementDescriptionGO.transform, "AchievementSlider");
             achievement.achievementDescriptionGO.SetActive(false);
-            achievement.OnShowedAchievementGUI.AddPersistentListener(p.screens.mainMenuGUI.OnShowedAchievementGUI);
-            achievement.OnHidedAchievementGUI.AddPersistentListener(p.screens.mainMenuGUI.OnHidedAchievementGUI);
+            var v3MenuGUI = menuCanvas.GetComponent<MainMenuGUISnakeIO>();
+            achievement.OnShowedAchievementGUI.AddPersistentListener(v3MenuGUI.OnShowedAchievementGUI);
+            achievement.OnHidedAchievementGUI.AddPersistentListener(v3MenuGUI.OnHidedAchievementGUI);
         }
 
         /// <summary>The modal OK dialog (an achievement item's description); its OK button closes it.</summary>

@@ -156,6 +156,39 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        /// <summary>The cohort tests show another menu: its own controller fills it, and its start-longer button and the
+        /// arrow shop's achievement events reach it.</summary>
+        [Fact]
+        public void UnderTheMenuCohortsTheShownMenuIsTheOneItsButtonsReach()
+        {
+            Options first = TestGame.Options();
+            GameStart.Boot(first);
+            TimeyTracker.instance.SetAccumilatedTimeNoSave("StartLonger_PreTime", 130f);
+            TimeyTracker.instance.SaveAllData();
+            foreach (string cohort in new[] { "OldGUI", "V3ArrowsGUI" })
+            {
+                GameStart.Boot(TestGame.Again(first, "--cohort", cohort));
+                OMGuiSnakeIOMainMenu shown = OMGuiSnakeIOMainMenu.instance;
+                Assert.Equal(cohort == "OldGUI" ? "MainMenuOld" : "MainMenuV3", shown.name);
+                Assert.Single(Object.FindObjectsOfType<OMGuiSnakeIOMainMenu>(), m => Shown(m, "MainMenu"));
+                Assert.True(Shown(shown, "MainMenu"));
+                Assert.Equal(Player.ioPlayerData.playerName, shown.playerNameInputField.text);
+                Assert.Equal("0.00 %", shown.bestProgressValueLabel.text.Replace('\u00a0', ' '));
+                if (cohort == "V3ArrowsGUI")
+                {
+                    Step("click", "RightArrow");
+                    Step("click", "RightArrow");
+                    Assert.False(shown.tipsLabel.gameObject.activeSelf);
+                }
+                Assert.True(StartLongerShown());
+                Step("click", "StartLonger");
+                Assert.False(Shown(shown, "MainMenu"));
+                Engine.RunSeconds(1f);
+                Assert.Equal("Extra 10% Start ! ", OneMethodGUITopNotification.instance.label.text);
+            }
+            Assert.Empty(Engine.Exceptions);
+        }
+
         [Fact]
         public void CreditsAndSettingsOpenAndClose()
         {
