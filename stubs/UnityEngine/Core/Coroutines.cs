@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: coroutines (yield null, WaitForSeconds and their kin, nested routines)
-// and Invoke, run in the player loop after Update.
+// run in the player loop after Update.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,10 +14,8 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal IEnumerator routine;
         internal object waitingFor;
         internal float resumeAt;
-        internal bool realtime;
         internal bool done;
     }
 
@@ -27,15 +25,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -43,20 +33,6 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 }
 
@@ -69,7 +45,7 @@ namespace UnityEngine.StandIn
         public static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
-            var co = new Coroutine { owner = owner, routine = routine };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             running.Add(co);
             Step(co, false);
@@ -81,11 +57,6 @@ namespace UnityEngine.StandIn
             if (co == null) return;
             co.done = true;
             running.Remove(co);
-        }
-
-        public static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in running.Where(c => c.owner == (object)owner && c.routine == routine).ToArray()) Stop(co);
         }
 
         public static void StopAll(MonoBehaviour owner)
@@ -135,42 +106,6 @@ namespace UnityEngine.StandIn
             }
             co.done = true;
             running.Remove(co);
-        }
-    }
-
-    internal static class Invokes
-    {
-        sealed class Pending { public MonoBehaviour owner; public string method; public float at; public float repeat; }
-
-        static readonly List<Pending> pending = new List<Pending>();
-
-        public static void Add(MonoBehaviour owner, string method, float delay, float repeat)
-        {
-            pending.Add(new Pending { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
-        }
-
-        public static void Cancel(MonoBehaviour owner, string method)
-        {
-            pending.RemoveAll(p => ReferenceEquals(p.owner, owner) && (method == null || p.method == method));
-        }
-
-        public static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return pending.Any(p => ReferenceEquals(p.owner, owner) && p.method == method);
-        }
-
-        public static void Clear() { pending.Clear(); }
-
-        public static void Run()
-        {
-            foreach (Pending p in pending.ToArray())
-            {
-                if (p.owner.isDestroyed) { pending.Remove(p); continue; }
-                if (Time.time < p.at || !p.owner.gameObject.activeInHierarchy) continue;
-                if (p.repeat > 0f) p.at += p.repeat;
-                else pending.Remove(p);
-                Messages.Send(p.owner, p.method, null);
-            }
         }
     }
 }

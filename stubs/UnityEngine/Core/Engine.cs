@@ -49,8 +49,6 @@ namespace UnityEngine.StandIn
             return false;
         }
 
-        internal static IEnumerable<GameObject> LiveGameObjectsForScenes() { return LiveGameObjects(); }
-
         internal static void RegisterGameObject(GameObject go) { gameObjects.Add(go); }
 
         /// <summary>Marks a built object as a prefab asset: never awake, never found, only copied by Instantiate.</summary>
@@ -301,7 +299,6 @@ namespace UnityEngine.StandIn
             deferred = null;
             fixedAccumulator = 0f;
             Coroutines.Clear();
-            Invokes.Clear();
             SceneRegistry.Reset();
             Time.Reset();
             LogLines.Clear();
@@ -330,7 +327,6 @@ namespace UnityEngine.StandIn
             }
             RunStarts();
             ForEachActive(m => m.Update);
-            Invokes.Run();
             Coroutines.Run(false);
             ForEachActive(m => m.LateUpdate);
             AfterUpdates?.Invoke();
