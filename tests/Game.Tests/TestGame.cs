@@ -18,6 +18,14 @@ namespace Game.Tests
             return o;
         }
 
+        /// <summary>Options for a later start of the program on the data folder of an earlier one.</summary>
+        public static Options Again(Options earlier, params string[] args)
+        {
+            Options o = Options(args);
+            o.DataDir = earlier.DataDir;
+            return o;
+        }
+
         /// <summary>A fresh engine with a data folder of its own and no console output, for a test that builds its objects itself.</summary>
         public static void Fresh()
         {
