@@ -98,7 +98,7 @@ namespace Game.Run
         /// <summary>Presses the active, interactable button whose object is named so, then runs a frame.</summary>
         static void Click(string name)
         {
-            Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable);
+            Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable && b.enabled);
             if (button == null) Engine.Log("click: no active, interactable button named " + name);
             else button.onClick.Invoke();
             Engine.Frame();
@@ -140,7 +140,7 @@ namespace Game.Run
         /// <summary>Enters the text in the active input field named so and ends the edit, then runs a frame.</summary>
         static void TypeText(string name, string text)
         {
-            InputField field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.name == name && f.interactable);
+            InputField field = UnityEngine.Object.FindObjectsOfType<InputField>().FirstOrDefault(f => f.name == name && f.interactable && f.enabled);
             if (field == null) Engine.Log("type: no active input field named " + name);
             else
             {
@@ -172,7 +172,7 @@ namespace Game.Run
 
         static T[] Handlers<T>()
         {
-            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => !(m is Joystick)).OfType<T>().ToArray();
+            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled && !(m is Joystick)).OfType<T>().ToArray();
         }
 
         /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it; (0, 0) lets go.

@@ -93,7 +93,6 @@ namespace UnityEngine
                 foreach (Component c in go.components)
                 {
                     if (c.isDestroyed || !type.IsInstanceOfType(c)) continue;
-                    if (c is Behaviour b && !b.enabled) continue;
                     found.Add(c);
                 }
             }
