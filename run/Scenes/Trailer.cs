@@ -73,6 +73,7 @@ namespace Game.Run
                 shopIcon = Art.BlankSprite("IconDragon"),
                 snakeIOSkinSO = dragon,
                 price = 1000,
+                startUnlocked = true,
                 savedData = new ShopSingleItemSavedData(),
             });
 
