@@ -1,5 +1,5 @@
-// What the screen shows of the 3D arena, in words: the energy pellets on the playfield, the player's snake and the
-// camera's distance from its head.
+// What the screen shows of the 3D arena, in words: the energy pellets on the playfield, the player's snake (and
+// where its head is) and the camera's distance from its head.
 using System.Globalization;
 using System.Text;
 using Assets.com.cyborgAssets.camera;
@@ -35,7 +35,13 @@ namespace Game.Run
             SnakeRefsCore p = r.localPlayer;
             sb.Append("  ").Append(p.gameObject.name).Append(": ").Append(p.snakeModule.bodyParts.Count).Append(" parts, scale ")
                 .Append(p.snakeModule.bodyParts.Count > 0 ? p.snakeSizeModule.GetSnakeScale().ToString("0.##", c) : "-")
-                .Append(", speed ").Append(p.snakeModule.Speed.ToString("0.##", c)).Append(", ").Append(p.ioPlayerData.GetPoints()).Append(" points\n");
+                .Append(", speed ").Append(p.snakeModule.Speed.ToString("0.##", c)).Append(", ").Append(p.ioPlayerData.GetPoints()).Append(" points");
+            if (p.snakeModule.bodyParts.Count > 0)
+            {
+                Vector3 head = p.snakeModule.GetHead().position;
+                sb.Append(", head at (").Append(head.x.ToString("0.#", c)).Append(", ").Append(head.z.ToString("0.#", c)).Append(")");
+            }
+            sb.Append("\n");
             if (CameraFollowCyborg.instance != null)
                 sb.Append("  Camera: ").Append(CameraFollowCyborg.instance.offset.magnitude.ToString("0.##", c)).Append(" from the head\n");
         }

@@ -35,8 +35,8 @@ namespace Game.Run
             (new Vector3(-25f, 0f, -25f), 0f),
         };
 
-        /// <summary>The head: its module, VFX, collision, rigidbody and body part, the front and back
-        /// colliders, and the points that its fields name.</summary>
+        /// <summary>The head: its module, VFX, collision, rigidbody (solid, so that the walls stop it) and body
+        /// part, the front and back colliders, and the points that its fields name.</summary>
         public static GameObject HeadPrefab()
         {
             GameObject head = new GameObject("SnakeHead");
@@ -46,9 +46,8 @@ namespace Game.Run
             var vfx = head.AddComponent<SnakeHeadVFX>();
             var collision = head.AddComponent<SnakeHeadCollision>();
             module.rigidbodyMine = head.AddComponent<Rigidbody>();
-            module.rigidbodyMine.isKinematic = true;
             module.rigidbodyMine.useGravity = false;
-            head.AddComponent<SphereCollider>().isTrigger = true;
+            head.AddComponent<SphereCollider>();
             module.snakeBodyPart = head.AddComponent<SnakeBodyPart>();
             module.snakeHeadCollision = collision;
             collision.snakeHeadModule = module;

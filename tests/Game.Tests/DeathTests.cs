@@ -99,6 +99,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OfTwoAISnakesMeetingHeadOnOneDiesOnceAndComesBackElsewhere()
+        {
+            Play();
+            SnakeRefsCore a = AIs[0], b = AIs[1];
+            Vector3 meeting = Head(a);
+            b.snakeModule.MoveSnakeToImmediate(meeting);
+            Engine.Frame();
+            Assert.Equal(1, a.ioPlayerData.KillCount + b.ioPlayerData.KillCount);
+            SnakeRefsCore dead = a.SnakeDestroyerModule.isDestroyed ? a : b;
+            Assert.NotEqual(a.SnakeDestroyerModule.isDestroyed, b.SnakeDestroyerModule.isDestroyed);
+
+            Engine.Frame();
+            Assert.False(dead.SnakeDestroyerModule.isDestroyed);
+            Assert.True((Head(dead) - meeting).magnitude > 2f);
+            Assert.Equal(1, a.ioPlayerData.KillCount + b.ioPlayerData.KillCount);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
         public void AKilledAISnakeComesBackAfterItsRespawnTime()
         {
             Play();

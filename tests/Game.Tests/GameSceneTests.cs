@@ -36,6 +36,8 @@ namespace Game.Tests
         {
             GameStart.Boot(TestGame.Options());
             Transform head = ManagersRefs.instance.localPlayer.snakeModule.GetHead();
+            Engine.RunSeconds(5f);
+            Assert.Equal(Vector3.zero, head.position);
             float zBefore = head.position.z;
 
             GameStart.RunStep(new[] { "click", "Play" });
@@ -76,6 +78,22 @@ namespace Game.Tests
             GameStart.RunStep(new[] { "steer", "0", "0" });
             Engine.RunSeconds(1f);
             Assert.True(head.forward.x > 0.99f);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheWallsStopTheSnake()
+        {
+            GameStart.Boot(TestGame.Options());
+            GameStart.RunStep(new[] { "click", "Play" });
+            Transform head = ManagersRefs.instance.localPlayer.snakeModule.GetHead();
+
+            GameStart.RunStep(new[] { "steer", "0", "1" });
+            Engine.RunSeconds(5.5f);
+
+            Assert.InRange(head.position.z, GameScene.PlayfieldMax.z - 0.6f, GameScene.PlayfieldMax.z - 0.5f);
+            Assert.InRange(head.position.x, -0.01f, 0.01f);
+            Assert.Contains("head at (0, 49.5)", ScreenPrint.Describe());
             Assert.Empty(Engine.Exceptions);
         }
     }

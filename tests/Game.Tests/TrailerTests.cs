@@ -29,6 +29,7 @@ namespace Game.Tests
         public void EnemyButtonsAddRemoveAndRespawnTheAISnakes()
         {
             GameStart.Boot(TestGame.Options("--trailer"));
+            GameStart.RunStep(new[] { "click", "Play" });
             SnakeRefsCore player = ManagersRefs.instance.localPlayer;
             Assert.Equal(7, Snakes().Count);
 
@@ -98,6 +99,7 @@ namespace Game.Tests
         public void PauseToggleStopsEverySnakeAndLetsThemGoOn()
         {
             GameStart.Boot(TestGame.Options("--trailer"));
+            GameStart.RunStep(new[] { "click", "Play" });
             List<SnakeRefsCore> snakes = Snakes();
 
             Press("Trailer", "PauseGameToggle");

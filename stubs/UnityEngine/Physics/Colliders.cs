@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Collider, SphereCollider, BoxCollider, Rigidbody): shapes placed by
-// their transforms (spheres and world-axis boxes); a rigidbody only moves its transform, nothing is simulated.
+// their transforms (spheres and world-axis boxes); a rigidbody only moves its transform, nothing is simulated but
+// the push out of walls (PhysicsWorld).
 using UnityEngine.StandIn;
 
 namespace UnityEngine

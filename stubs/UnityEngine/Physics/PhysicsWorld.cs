@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics scene: the colliders' shapes, the overlap and ray tests that the
 // queries use, and the contacts found after each frame's updates (OnTriggerEnter, OnCollisionEnter,
-// OnTriggerExit, OnTriggerEnter2D), sent to the collider's object and to the object of its rigidbody.
+// OnTriggerExit, OnTriggerEnter2D), sent to the collider's object and to the object of its rigidbody; solid
+// rigidbodies are pushed out of walls.
 using System;
 using System.Collections.Generic;
 
@@ -173,6 +174,7 @@ namespace UnityEngine.StandIn
             var entered = new List<Pair>();
             var exited = new List<Pair>();
             touching = Contacts(entries, touching, entered, exited);
+            PushOut(touching.Values);
             entries.Clear();
             foreach (Collider2D c in colliders2D)
                 if (Live(c)) entries.Add(NewEntry(c, c.gameObjectMine.GetComponentInParent<Rigidbody2D>(), c.isTrigger, c.WorldShape()));
@@ -207,6 +209,41 @@ namespace UnityEngine.StandIn
                 Deliver(p.a, "OnTriggerEnter2D", p.b.collider);
                 Deliver(p.b, "OnTriggerEnter2D", p.a.collider);
             }
+        }
+
+        // The solver: a non-kinematic rigidbody's solid collider that overlaps a solid collider with no rigidbody (a
+        // wall) is pushed out along the shortest way, and the push is the velocity it gives the body.
+        static void PushOut(IEnumerable<Pair> pairs)
+        {
+            foreach (Pair p in pairs)
+            {
+                Entry wall = ReferenceEquals(p.a.body, null) ? p.a : ReferenceEquals(p.b.body, null) ? p.b : null;
+                Rigidbody body = (wall == p.a ? p.b : p.a).body as Rigidbody;
+                if (p.trigger || wall == null || body.isKinematic) continue;
+                Vector3 push = Separation(((Collider)(wall == p.a ? p.b : p.a).collider).WorldShape(), wall.shape);
+                body.transform.position += push;
+                body.velocity += push / Time.deltaTime;
+            }
+        }
+
+        // How far a must move to stop overlapping b: a sphere from the box's nearest point, else out through the
+        // nearest face of the two shapes' bounds.
+        static Vector3 Separation(Shape a, Shape b)
+        {
+            if (!a.box && b.box)
+            {
+                Vector3 d = a.center - Vector3.Max(b.Min, Vector3.Min(a.center, b.Max));
+                if (d.sqrMagnitude > 0f) return d.normalized * (a.radius - d.magnitude);
+            }
+            Vector3 push = Vector3.zero;
+            float depth = float.MaxValue;
+            for (int i = 0; i < 3; i++)
+            {
+                float up = b.Max[i] - a.Min[i], down = a.Max[i] - b.Min[i];
+                if (up < depth) { depth = up; push = Vector3.zero; push[i] = up; }
+                if (down < depth) { depth = down; push = Vector3.zero; push[i] = -down; }
+            }
+            return push;
         }
 
         static Entry NewEntry(Component collider, Component body, bool trigger, Shape shape)

@@ -8,7 +8,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
     /// <summary>
     /// Drives the snake every frame from its movement type: the virtual joystick, the arrow keys,
     /// the AI brain or the trailer timeline. A paused snake is not driven, and neither is a disabled
-    /// controller.
+    /// controller, nor the joystick's snake before the first Play.
     /// </summary>
     public class SnakeController : MonoBehaviour
     {
@@ -54,6 +54,9 @@ namespace Assets.com.DalteNo.snakeIO.snake
             switch (movementType)
             {
                 case MovementTypeEnum.virtualJoystick:
+                    // The player's snake waits in place for the first Play.
+                    if (!SnakeDestroyerModule.playButtonWasPressed)
+                        break;
                     Vector2 direction = ManagersRefs.instance.joystick.Direction;
                     // A released joystick keeps the current heading.
                     if (direction != Vector2.zero)

@@ -170,8 +170,8 @@ public class SnakeDestroyerModule : MonoBehaviour
             {
                 //AI dies - Insta Kill
                 snakeRefsCore.snakeSizeModule.DestroyPlayerAndCreateEnergy(createEnergy);
-                //also respawn the AI
-                MoveSnakeToNewPosition();
+                //also respawn the AI, after this step: respawning clears isDestroyed, and the snake stays dead for the step's other contacts
+                aiRespawnTimer = Timer.Register(0f, () => MoveSnakeToNewPosition(), null, false, false, this);
             }
         }
         else
