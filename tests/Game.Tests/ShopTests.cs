@@ -48,6 +48,7 @@ namespace Game.Tests
             Assert.False(Shown(OMGuiSnakeIOMainMenu.instance, "MainMenu"));
             Assert.True(ShopShown());
             Assert.Equal(menu.shopCameraPoint.position, menu.menuCamera.transform.position);
+            Assert.Contains("Camera: MenuCamera at ShopCameraPoint", ScreenPrint.Describe());
             Assert.Equal(new[] { "SelectedGreen", "SelectBlue", "BuyRed", "EarnRed", "BuyYellow", "EarnYellow", "BuyPurple", "EarnPurple", "BuyOrange", "EarnOrange" },
                 ActiveButtons(OMGUI_ShopItems.instance.shopGUIManager.itemsParent));
             Assert.Equal("100", Cell("Red").priceLabel.text);
@@ -66,6 +67,7 @@ namespace Game.Tests
             Assert.Same(blue, MenuSnake.snakeSkinModule.selectedSkin);
             Engine.RunSeconds(1.1f);
             Assert.Equal(menu.menuCameraPoint.position, menu.menuCamera.transform.position);
+            Assert.Contains("Camera: MenuCamera at MenuCameraPoint", ScreenPrint.Describe());
 
             Step("click", "Play");
             SnakeRefsCore player = Refs.localPlayer;
