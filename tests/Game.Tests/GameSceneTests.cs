@@ -25,6 +25,8 @@ namespace Game.Tests
             Assert.Equal(ManagersRefs.instance.localPlayer.ioPlayerData.playerName, menu.playerNameInputField.text);
             Assert.NotEqual("", menu.tipsLabel.text);
             Assert.True(menu.playButton.gameObject.activeInHierarchy);
+            var menuSnake = ManagersRefs.instance.menuSnakeManager.menuSnakeAnimator.bodyPartsParents;
+            for (int i = 1; i < menuSnake.Count; i++) Assert.True(Vector3.Distance(menuSnake[i].position, menuSnake[i - 1].position) < 2f);
             Assert.Contains(Engine.LogLines, l => l.StartsWith("Used to: first run, player turn speed"));
             foreach (string cohortLine in new[] { "will use default new gui", "will NOT modify difficulty", "won't change snake movement", "ai skins intacted", "won't change turn speed" })
                 Assert.Contains(Engine.LogLines, l => l.StartsWith(cohortLine));
