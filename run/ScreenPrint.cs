@@ -1,8 +1,10 @@
 // What the screen shows: each active canvas (and the arena, ArenaPrint), in hierarchy order, with its active texts, slider values,
-// fill amounts, input fields and active buttons, one line an item.
+// fill amounts, input fields, active buttons and the off-screen indicator's target and screen point, one line an item.
 using System;
 using System.Globalization;
 using System.Text;
+using Assets.com.cyborg3dParty.offscreenIndicator;
+using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -55,6 +57,12 @@ namespace Game.Run
                 else if (comp is Image image && (image.type == Image.Type.Filled || image.fillAmount < 1f)) sb.Append("  ").Append(go.name).Append(" fill ").Append(image.fillAmount.ToString("0.###", c)).Append("\n");
                 else if (comp is Button button && button.interactable) sb.Append("  [").Append(go.name).Append("]\n");
                 else if (comp is InputField field) sb.Append("  ").Append(go.name).Append(" <").Append(field.text).Append(">\n");
+                else if (comp is OffScreenIndicatorCyborg ind && ind.indicator.activeSelf && ind.target != null)
+                {
+                    Vector3 at = ind.indicator.transform.position;
+                    sb.Append("  ").Append(ind.indicator.name).Append(": ").Append(ind.target.gameObject.GetComponentInParent<SnakeRefsCore>().ioPlayerData.playerName)
+                        .Append(" at (").Append(at.x.ToString("0", c)).Append(", ").Append(at.y.ToString("0", c)).Append(")\n");
+                }
             }
         }
     }

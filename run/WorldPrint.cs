@@ -1,7 +1,8 @@
 // What the screen shows of the 3D view besides the arena, in words: the camera (and the menu point it rests at)
-// and its background, the ground and the water, the snakes' skins.
+// and its background, the ground and the water, the snakes' skins and the snake that wears the crown.
 using System.Linq;
 using System.Text;
+using Assets.com.cyborgAssets.ioGames.crown;
 using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
@@ -40,6 +41,9 @@ namespace Game.Run
             sb.Append(" player ").Append(SkinName(r.localPlayer)).Append(", AI");
             foreach (SnakeRefsCore snake in r.snakesList.Where(s => s != null && s.IsAI())) sb.Append(" ").Append(SkinName(snake));
             sb.Append("\n");
+            CrownModuleCyborg crown = CrownModuleCyborg.lastActiveInstance;
+            if (crown != null && crown.gameObject.activeInHierarchy)
+                sb.Append("  Crown: ").Append(crown.gameObject.GetComponentInParent<SnakeRefsCore>().ioPlayerData.playerName).Append("\n");
         }
 
         static string SkinName(SnakeRefsCore snake)

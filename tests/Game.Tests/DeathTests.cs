@@ -219,6 +219,9 @@ namespace Game.Tests
             Assert.True(indicator.indicator.activeSelf);
             Assert.Same(leader.snakeHeadModule.transform, indicator.target);
             Assert.Equal(indicator.crownColorGold, indicator.crownColor);
+            string screen = ScreenPrint.Describe();
+            Assert.Contains("Crown: " + leader.ioPlayerData.playerName + "\n", screen);
+            Assert.Contains("Indicator: " + leader.ioPlayerData.playerName + " at (", screen);
 
             Player.ioPlayerData.SetPoints(5000);
             Engine.RunSeconds(1f);
@@ -227,6 +230,7 @@ namespace Game.Tests
             Assert.False(leader.snakeHeadModule.crownModuleCyborg.gameObject.activeSelf);
             Assert.Same(leader.snakeHeadModule.transform, indicator.target);
             Assert.Equal(indicator.crownColorSilver, indicator.crownColor);
+            Assert.Contains("Crown: " + Player.ioPlayerData.playerName + "\n", ScreenPrint.Describe());
             Assert.Empty(Engine.Exceptions);
         }
 
