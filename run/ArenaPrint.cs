@@ -37,7 +37,7 @@ namespace Game.Run
                 .Append(p.snakeModule.bodyParts.Count > 0 ? p.snakeSizeModule.GetSnakeScale().ToString("0.##", c) : "-")
                 .Append(", speed ").Append(p.snakeModule.Speed.ToString("0.##", c)).Append(", ").Append(p.ioPlayerData.GetPoints()).Append(" points\n");
             if (CameraFollowCyborg.instance != null)
-                sb.Append("  Camera: ").Append(CameraFollowCyborg.instance.offset.magnitude.ToString("0.##", c)).Append(" from the head\n");
+                sb.Append("  Camera: ").Append(Vector3.Distance(CameraFollowCyborg.instance.transform.position, p.snakeModule.GetHead().position).ToString("0.##", c)).Append(" from the head\n");
         }
     }
 }

@@ -130,6 +130,9 @@ namespace Game.Tests
             Assert.True(points >= 2000);
             Assert.True(Player.SnakeDestroyerModule.isDestroyed);
             Assert.True(Shown(OMGUI_SnakeIO_SecondChance.instance, "SecondChanceScreen"));
+            float cameraToHead = Vector3.Distance(Camera.main.transform.position, Head(Player));
+            Assert.True(cameraToHead > 1000f);
+            Assert.Contains("Camera: " + cameraToHead.ToString("0.##", CultureInfo.InvariantCulture) + " from the head", ScreenPrint.Describe());
 
             GameStart.RunStep(new[] { "click", "WatchAd" });
             Assert.Contains(Engine.LogLines, l => l.StartsWith("Android currentActivity.showVideo"));
