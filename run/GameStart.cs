@@ -175,7 +175,8 @@ namespace Game.Run
             return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled && !(m is Joystick)).OfType<T>().ToArray();
         }
 
-        /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it; (0, 0) lets go.
+        /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it, with a finger that
+        /// Input sees down from the first hold; (0, 0) lets go and lifts it.
         /// The game turns the stick's (h, v) into camera.right * h + camera.forward * v on the ground, so the screen
         /// direction is solved from those two axes.</summary>
         static void Steer(float x, float z)
@@ -184,6 +185,7 @@ namespace Game.Run
             {
                 if (heldJoystick != null) heldJoystick.OnPointerUp(new PointerEventData(null));
                 heldJoystick = null;
+                Input.SetPointer(false, Vector2.zero);
                 Engine.Frame();
                 return;
             }
@@ -199,6 +201,7 @@ namespace Game.Run
             {
                 joystick.OnPointerDown(new PointerEventData(null) { position = centre });
                 heldJoystick = joystick;
+                Input.SetPointer(true, centre);
             }
             var screenDir = new Vector2(x, z);
             Camera cam = Camera.main;

@@ -72,6 +72,11 @@ namespace Game.Tests
             Assert.False(Shown(OMGUI_SnakeIO_Countdown.instance, "CountdownScreen"));
             Assert.True(tutorial.activeSelf);
             Assert.False(Player.snakeController.isPaused);
+            foreach (string[] finger in new[] { new[] { "steer", "1", "0" }, new[] { "steer", "0", "1" }, new[] { "steer", "0", "0" }, new[] { "steer", "-1", "0" }, new[] { "steer", "0", "0" } })
+                Step(finger);
+            Assert.True(tutorial.activeSelf);
+            Step("steer", "1", "0");
+            Assert.False(tutorial.activeSelf);
             Assert.Empty(Engine.Exceptions);
         }
 
