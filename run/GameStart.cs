@@ -170,9 +170,26 @@ namespace Game.Run
             catch (Exception e) { Engine.ReportException(e); }
         }
 
+        /// <summary>The enabled handlers that the event system reaches: a pointer on a shown canvas (on an active object,
+        /// every canvas above it enabled) goes to the handlers of the objects under it and, up the hierarchy, above it.</summary>
         static T[] Handlers<T>()
         {
-            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled && !(m is Joystick)).OfType<T>().ToArray();
+            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+                .Where(m => m.enabled && !(m is Joystick) && (OnShownCanvas(m.transform) || m.GetComponentsInChildren<Canvas>().Any(c => OnShownCanvas(c.transform))))
+                .OfType<T>().ToArray();
+        }
+
+        static bool OnShownCanvas(Transform t)
+        {
+            bool under = false;
+            for (; t != null; t = t.parent)
+            {
+                Canvas canvas = t.GetComponent<Canvas>();
+                if (canvas == null) continue;
+                if (!canvas.enabled) return false;
+                under = true;
+            }
+            return under;
         }
 
         /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it, with a finger that

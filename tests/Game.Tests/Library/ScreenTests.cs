@@ -107,6 +107,9 @@ namespace Game.Tests.Library
             tapScreen.ShowGUI("Top", "Tap anywhere", () => taps++);
             GameStart.RunStep(new[] { "tap" });
             Assert.Equal(1, taps);
+            tapScreen.HideGUI();
+            GameStart.RunStep(new[] { "tap" });
+            Assert.Equal(1, taps);
 
             Lib.Add<OMGuiButtonFuncs>("Funcs").ShowOMGuiCredits();
             Assert.True(Shown(credits));
