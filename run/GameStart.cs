@@ -126,13 +126,22 @@ namespace Game.Run
             {
                 ParameterInfo[] ps = method.GetParameters();
                 var values = new object[ps.Length];
-                for (int i = 0; i < ps.Length; i++)
+                bool converted = true;
+                for (int i = 0; i < ps.Length && converted; i++)
                 {
                     Type type = ps[i].ParameterType;
-                    if (i < args.Length) values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
-                    else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+                    try
+                    {
+                        if (i < args.Length) values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+                        else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+                    }
+                    catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+                    {
+                        Engine.Log("press: " + args[i] + " is not a " + type.Name + " for " + ps[i].Name + " of " + methodName);
+                        converted = false;
+                    }
                 }
-                Deliver(() => method.Invoke(target, values));
+                if (converted) Deliver(() => method.Invoke(target, values));
             }
             Engine.Frame();
         }

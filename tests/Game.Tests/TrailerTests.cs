@@ -128,6 +128,10 @@ namespace Game.Tests
             Assert.Equal(2, snakes.Count);
             Press("Timeline", "StartTimelineWithDelay", "1");
             Assert.Contains("press: no [EditorButton] method StartTimelineWithDelay on an active object named Timeline", Engine.LogLines);
+            int frame = Time.frameCount;
+            Press("Timeline", "Start_1_FirstTimeline", "abc");
+            Assert.Contains("press: abc is not a Single for _delay of Start_1_FirstTimeline", Engine.LogLines);
+            Assert.Equal(frame + 1, Time.frameCount);
 
             Press("Timeline", "Start_1_FirstTimeline", "1");
             Engine.RunSeconds(0.5f);
