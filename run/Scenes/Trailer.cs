@@ -1,8 +1,8 @@
 // Scene 1's trailer set-up (the start's --trailer), as the developer's scene held it for filming: TrailerManager
 // with the snake prefab, its own camera, the seven skins and the FPS label; TrailerRefs and what its tag lookups
-// find; EnvironmentRefs with the water; TimelinePlayer with its timeline assets, TimelineManagerTrailerSnakeIO and
-// two timeline snakes. Every snake carries its timeline module. The ground skins that the ground buttons name are
-// scene 1's own (Shop.cs).
+// find; EnvironmentRefs with the water; TimelinePlayer with its timeline assets, TimelineManagerTrailerSnakeIO
+// (holding the first timeline) and two timeline snakes. Every snake carries its timeline module. The ground skins
+// that the ground buttons name are scene 1's own (Shop.cs).
 using Assets.com.cyborgAssets.camera;
 using Assets.com.cyborgAssets.shop;
 using Assets.com.DalteNo.snakeIO.constants;
@@ -126,6 +126,7 @@ namespace Game.Run
             player.t_5_kill5SnakesTimeline = Timeline("Kill5SnakesTimeline5",
                 Step("Hunter", new Vector3(-30f, 0f, 0f), 90f, dragon, 40, 14f),
                 Step("Prey", new Vector3(-20f, 0f, 0f), 90f, trainBlue, 10, 10f));
+            trailerRefs.timelineManagerTrailerSnakeIO.timeline = player.t_1_firstTimeline;
         }
 
         static SnakeTimelineModule AddTimelineModule(SnakeRefsCore refs)

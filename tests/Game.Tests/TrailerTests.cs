@@ -161,5 +161,17 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(point.position, first.position) < 0.01f);
             Assert.Empty(Engine.Exceptions);
         }
+
+        [Fact]
+        public void ATimelineSnakesButtonsStartTheTimelineThatTheManagerHolds()
+        {
+            GameStart.Boot(TestGame.Options("--trailer"));
+            Press("TimelineSnake1", "RecordAndStartTimeline");
+            Assert.Contains("Timeline started with 2 snakes, record mode = True", Engine.LogLines);
+            Press("TimelineSnake1", "TrySave_StartTimeline");
+            Engine.RunSeconds(1.1f);
+            Assert.Contains("Timeline started with 2 snakes, record mode = False", Engine.LogLines);
+            Assert.Empty(Engine.Exceptions);
+        }
     }
 }
