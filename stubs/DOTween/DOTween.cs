@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, InOutSine, OutBack }
+    public enum Ease { Unset, Linear, InOutSine }
 
     public enum LoopType { Yoyo = 1, Incremental = 2 }
 
@@ -217,9 +217,6 @@ namespace DG.Tweening
             {
                 case Ease.Linear: return t;
                 case Ease.InOutSine: return -(Mathf.Cos(Mathf.PI * t) - 1f) / 2f;
-                case Ease.OutBack:
-                    float u = t - 1f;
-                    return 1f + 2.70158f * u * u * u + 1.70158f * u * u;
                 default: return t * (2f - t);
             }
         }

@@ -24,16 +24,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
 }
 
 namespace UnityEngine.StandIn
@@ -67,14 +57,12 @@ namespace UnityEngine.StandIn
 
         public static void Clear() { running.Clear(); }
 
-        public static void Run(bool endOfFrame)
+        public static void Run()
         {
             foreach (Coroutine co in running.ToArray())
             {
                 if (co.done) continue;
                 if (co.owner.isDestroyed || !co.owner.gameObject.activeInHierarchy) { Stop(co); continue; }
-                bool waitsForEnd = co.waitingFor is WaitForEndOfFrame;
-                if (waitsForEnd != endOfFrame) continue;
                 if (!Ready(co)) continue;
                 Step(co, true);
             }
@@ -100,8 +88,7 @@ namespace UnityEngine.StandIn
                 object y = top.Current;
                 co.waitingFor = y;
                 if (y is WaitForSeconds wfs) { co.resumeAt = Time.time + wfs.seconds; return; }
-                if (y is IEnumerator nested && !(y is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
-                if (y is CustomYieldInstruction custom) { co.stack.Push(custom); co.waitingFor = null; return; }
+                if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 return;
             }
             co.done = true;

@@ -327,10 +327,9 @@ namespace UnityEngine.StandIn
             }
             RunStarts();
             ForEachActive(m => m.Update);
-            Coroutines.Run(false);
+            Coroutines.Run();
             ForEachActive(m => m.LateUpdate);
             AfterUpdates?.Invoke();
-            Coroutines.Run(true);
             EndOfFrame();
         }
 
