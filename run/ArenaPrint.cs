@@ -43,7 +43,7 @@ namespace Game.Run
             }
             sb.Append("\n");
             if (CameraFollowCyborg.instance != null)
-                sb.Append("  Camera: ").Append(CameraFollowCyborg.instance.offset.magnitude.ToString("0.##", c)).Append(" from the head\n");
+                sb.Append("  Camera: ").Append(Vector3.Distance(CameraFollowCyborg.instance.transform.position, p.snakeModule.GetHead().position).ToString("0.##", c)).Append(" from the head\n");
         }
     }
 }

@@ -126,13 +126,22 @@ namespace Game.Run
             {
                 ParameterInfo[] ps = method.GetParameters();
                 var values = new object[ps.Length];
-                for (int i = 0; i < ps.Length; i++)
+                bool converted = true;
+                for (int i = 0; i < ps.Length && converted; i++)
                 {
                     Type type = ps[i].ParameterType;
-                    if (i < args.Length) values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
-                    else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+                    try
+                    {
+                        if (i < args.Length) values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+                        else values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+                    }
+                    catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException)
+                    {
+                        Engine.Log("press: " + args[i] + " is not a " + type.Name + " for " + ps[i].Name + " of " + methodName);
+                        converted = false;
+                    }
                 }
-                Deliver(() => method.Invoke(target, values));
+                if (converted) Deliver(() => method.Invoke(target, values));
             }
             Engine.Frame();
         }
@@ -170,12 +179,30 @@ namespace Game.Run
             catch (Exception e) { Engine.ReportException(e); }
         }
 
+        /// <summary>The enabled handlers that the event system reaches: a pointer on a shown canvas (on an active object,
+        /// every canvas above it enabled) goes to the handlers of the objects under it and, up the hierarchy, above it.</summary>
         static T[] Handlers<T>()
         {
-            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Where(m => m.enabled && !(m is Joystick)).OfType<T>().ToArray();
+            return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+                .Where(m => m.enabled && !(m is Joystick) && (OnShownCanvas(m.transform) || m.GetComponentsInChildren<Canvas>().Any(c => OnShownCanvas(c.transform))))
+                .OfType<T>().ToArray();
         }
 
-        /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it; (0, 0) lets go.
+        static bool OnShownCanvas(Transform t)
+        {
+            bool under = false;
+            for (; t != null; t = t.parent)
+            {
+                Canvas canvas = t.GetComponent<Canvas>();
+                if (canvas == null) continue;
+                if (!canvas.enabled) return false;
+                under = true;
+            }
+            return under;
+        }
+
+        /// <summary>Holds the joystick toward the world direction (x, z) as the main camera shows it, with a finger that
+        /// Input sees down from the first hold; (0, 0) lets go and lifts it.
         /// The game turns the stick's (h, v) into camera.right * h + camera.forward * v on the ground, so the screen
         /// direction is solved from those two axes.</summary>
         static void Steer(float x, float z)
@@ -184,6 +211,7 @@ namespace Game.Run
             {
                 if (heldJoystick != null) heldJoystick.OnPointerUp(new PointerEventData(null));
                 heldJoystick = null;
+                Input.SetPointer(false, Vector2.zero);
                 Engine.Frame();
                 return;
             }
@@ -199,6 +227,7 @@ namespace Game.Run
             {
                 joystick.OnPointerDown(new PointerEventData(null) { position = centre });
                 heldJoystick = joystick;
+                Input.SetPointer(true, centre);
             }
             var screenDir = new Vector2(x, z);
             Camera cam = Camera.main;

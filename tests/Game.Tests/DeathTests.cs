@@ -149,6 +149,9 @@ namespace Game.Tests
             Assert.True(points >= 2000);
             Assert.True(Player.SnakeDestroyerModule.isDestroyed);
             Assert.True(Shown(OMGUI_SnakeIO_SecondChance.instance, "SecondChanceScreen"));
+            float cameraToHead = Vector3.Distance(Camera.main.transform.position, Head(Player));
+            Assert.True(cameraToHead > 1000f);
+            Assert.Contains("Camera: " + cameraToHead.ToString("0.##", CultureInfo.InvariantCulture) + " from the head", ScreenPrint.Describe());
 
             GameStart.RunStep(new[] { "click", "WatchAd" });
             Assert.Contains(Engine.LogLines, l => l.StartsWith("Android currentActivity.showVideo"));
@@ -238,6 +241,9 @@ namespace Game.Tests
             Assert.True(indicator.indicator.activeSelf);
             Assert.Same(leader.snakeHeadModule.transform, indicator.target);
             Assert.Equal(indicator.crownColorGold, indicator.crownColor);
+            string screen = ScreenPrint.Describe();
+            Assert.Contains("Crown: " + leader.ioPlayerData.playerName + "\n", screen);
+            Assert.Contains("Indicator: " + leader.ioPlayerData.playerName + " at (", screen);
 
             Player.ioPlayerData.SetPoints(5000);
             Engine.RunSeconds(1f);
@@ -246,6 +252,7 @@ namespace Game.Tests
             Assert.False(leader.snakeHeadModule.crownModuleCyborg.gameObject.activeSelf);
             Assert.Same(leader.snakeHeadModule.transform, indicator.target);
             Assert.Equal(indicator.crownColorSilver, indicator.crownColor);
+            Assert.Contains("Crown: " + Player.ioPlayerData.playerName + "\n", ScreenPrint.Describe());
             Assert.Empty(Engine.Exceptions);
         }
 

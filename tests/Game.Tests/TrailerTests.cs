@@ -130,6 +130,10 @@ namespace Game.Tests
             Assert.Equal(2, snakes.Count);
             Press("Timeline", "StartTimelineWithDelay", "1");
             Assert.Contains("press: no [EditorButton] method StartTimelineWithDelay on an active object named Timeline", Engine.LogLines);
+            int frame = Time.frameCount;
+            Press("Timeline", "Start_1_FirstTimeline", "abc");
+            Assert.Contains("press: abc is not a Single for _delay of Start_1_FirstTimeline", Engine.LogLines);
+            Assert.Equal(frame + 1, Time.frameCount);
 
             Press("Timeline", "Start_1_FirstTimeline", "1");
             Engine.RunSeconds(0.5f);
@@ -157,6 +161,18 @@ namespace Game.Tests
             point.position += new Vector3(7f, 0f, 0f);
             Engine.Frame();
             Assert.True(Vector3.Distance(point.position, first.position) < 0.01f);
+            Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void ATimelineSnakesButtonsStartTheTimelineThatTheManagerHolds()
+        {
+            GameStart.Boot(TestGame.Options("--trailer"));
+            Press("TimelineSnake1", "RecordAndStartTimeline");
+            Assert.Contains("Timeline started with 2 snakes, record mode = True", Engine.LogLines);
+            Press("TimelineSnake1", "TrySave_StartTimeline");
+            Engine.RunSeconds(1.1f);
+            Assert.Contains("Timeline started with 2 snakes, record mode = False", Engine.LogLines);
             Assert.Empty(Engine.Exceptions);
         }
     }
