@@ -100,6 +100,10 @@ namespace Game.Tests
             Assert.True(notEnough.gameObject.activeInHierarchy);
             Engine.RunSeconds(2.1f);
             Assert.False(notEnough.gameObject.activeInHierarchy);
+            Step("click", "BuyYellow");
+            Step("click", "CloseShop");
+            Step("click", "Shop");
+            Assert.False(notEnough.gameObject.activeInHierarchy);
 
             GameStart.Boot(options);
             Assert.True(Item("Red").savedData.isUnlocked);

@@ -76,6 +76,7 @@ public class ShopGUIManager : MonoBehaviour
     {
         Debug.Log("ShopGUIManager_OnDisable=============");
         ShopItems.SelectedItemChanged -= OnSelectedItemChanged;
+        noEnoughCoinsLabel.gameObject.SetActive(false);
     }
 
 
@@ -219,8 +220,7 @@ public class ShopGUIManager : MonoBehaviour
     {
         Debug.Log("ShopGUIManager_DisableNoEnoughCoinsLabel=============");
         yield return new WaitForSeconds(_duration);
-        // Coroutines stop when this object is disabled, so a disable in mid-timer leaves the label
-        // showing.
+        // A disable in mid-timer stops this; OnDisable hides the label then.
         noEnoughCoinsLabel.gameObject.SetActive(false);
     }
 
