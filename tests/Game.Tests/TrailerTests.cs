@@ -41,6 +41,7 @@ namespace Game.Tests
             Assert.Same(player, ManagersRefs.instance.localPlayer);
             Assert.Same(player.snakeHeadModule.transform, CameraFollowCyborg.instance.target);
             Vector3 start = added.snakeModule.GetHead().position;
+            Assert.True(start.magnitude > 5f);
             Engine.RunSeconds(1f);
             Assert.True(Vector3.Distance(start, added.snakeModule.GetHead().position) > 5f);
 

@@ -118,10 +118,6 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             GameObject copyGO = (GameObject)Instantiate(snakePrefab, position, Quaternion.identity);
             copyGO.name = "Added Enemy " + Time.time.ToString();
 
-            // The random spawn point is overwritten here, so every added enemy starts at the world
-            // origin.
-            copyGO.transform.position = Vector3.zero;
-
             SnakeRefsCore snakeRefsNew = copyGO.GetComponent<SnakeRefsCore>();
             snakeRefsNew.MakeItAI();
 
