@@ -92,6 +92,7 @@ namespace Game.Tests.Library
             Assert.Equal(5L, big.ioPlayerData.GetPoints());
             Assert.Equal(0, ate);
 
+            Collider smallTail = small.snakeModule.bodyParts[2].GetComponent<Collider>();
             big.ioEater.FakeOnTriggerEnter(small.snakeModule.bodyParts[0].GetComponent<Collider>());
             Assert.Equal((1, 1), (ate, eaten));
             Assert.True(small.iOEatablePlayer.isEaten);
@@ -99,6 +100,11 @@ namespace Game.Tests.Library
             Assert.Empty(small.snakeModule.bodyParts);
             Assert.Equal(6, energies.childCount);
             Assert.Equal(5L + 70L, big.ioPlayerData.GetPoints());
+            Assert.Equal(10, big.snakeModule.bodyParts.Count);
+
+            // The eaten snake's parts, still touching in the same step, eat nobody.
+            big.ioEater.FakeOnTriggerEnter(smallTail);
+            Assert.False(big.iOEatablePlayer.isEaten);
             Assert.Equal(10, big.snakeModule.bodyParts.Count);
             Engine.Frame();
             Assert.Empty(Engine.Exceptions);

@@ -97,11 +97,10 @@ namespace Assets.com.cyborgAssets.packs.ioPack.eat
                     long points = part.indexInArray;//one point for each meter!
                     iOPlayerRefsCore.ioPlayerData.AddPoints(points);
                 }
-                else
+                else if (part.snakeRefsCore.iOEatablePlayer.isEaten == false)
                 {
-                   // Runs whenever CanBeEaten is false, which includes the other snake already
-                   // being marked eaten. This snake is then eaten, and its points go to the other
-                   // snake.
+                   // The other snake is larger and not already eaten. This snake is then eaten,
+                   // and its points go to the other snake.
                    iOPlayerRefsCore.ioEatablePlayer.GetEatenActions();
                         long points = iOPlayerRefsCore.ioEatablePlayer.points;
                     part.snakeRefsCore.ioPlayerData.AddPoints(points);
