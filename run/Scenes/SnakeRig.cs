@@ -1,5 +1,6 @@
 // Scene 1's snakes: the head and body prefabs, the skins' art prefabs, the snake rig (the root with
 // SnakeRefsCore and every module it references), the local player, the AI snakes and the menu snake.
+using Assets.com.cyborgAssets.callbacks.physics;
 using Assets.com.cyborgAssets.ioGames.crown;
 using Assets.com.cyborgAssets.packs.ioPack.player;
 using Assets.com.cyborgAssets.finiteStateMachine.simpleFSM;
@@ -99,6 +100,12 @@ namespace Game.Run
             module.checkCapsuleOriginRight.localRotation = Quaternion.Euler(0f, 45f, 0f);
             module.checkCapsuleOriginLeft = Child(t, "CapsuleOriginLeft", new Vector3(-2.5f, 0f, 3f));
             module.checkCapsuleOriginLeft.localRotation = Quaternion.Euler(0f, -45f, 0f);
+
+            // The head's contacts close the jaw.
+            module.onTriggerEnterCallbackCyborg = head.AddComponent<OnTriggerEnterCallbackCyborg>();
+            module.onTriggerEnterCallbackCyborg.eventMine.AddPersistentListener(vfx.CloseSnakeHead);
+            module.onCollisionCallback = head.AddComponent<OnCollisionEnterCallbackCyborg>();
+            module.onCollisionCallback.eventMine.AddPersistentListener(vfx.CloseSnakeHead);
             return Engine.MarkAsPrefab(head);
         }
 
@@ -228,6 +235,8 @@ namespace Game.Run
             var triggerCollider = trigger.AddComponent<SphereCollider>();
             triggerCollider.isTrigger = true;
             triggerCollider.radius = 1.5f;
+            // Ahead of the head (SnakeModule turns it with the head): the jaw is open by the time a pellet reaches the head.
+            triggerCollider.center = new Vector3(0f, 0f, 1.5f);
             var triggerBody = trigger.AddComponent<Rigidbody>();
             triggerBody.isKinematic = true;
             triggerBody.useGravity = false;

@@ -96,6 +96,8 @@ namespace Game.Tests
             int vibrations = Engine.LogLines.Count(l => l == "Handheld.Vibrate");
 
             var (pellet, before) = SteerOntoNearestPellet(player);
+            Transform jaw = player.snakeHeadVFX.snakeHeadRotationParent;
+            Assert.True(Quaternion.Angle(jaw.localRotation, Quaternion.identity) > 30f);
 
             long points = pellet.iOEatableObject.points;
             Assert.Equal(before + points, player.ioPlayerData.GetPoints());
@@ -113,6 +115,12 @@ namespace Game.Tests
                 gone = !pellet.gameObject.activeInHierarchy;
             }
             Assert.True(gone);
+
+            // The jaw opened as the pellet came near, closes as it reaches the head, and opens for the next.
+            Engine.RunSeconds(0.1f);
+            Assert.Equal(0f, Quaternion.Angle(jaw.localRotation, Quaternion.identity));
+            SteerOntoNearestPellet(player);
+            Assert.True(Quaternion.Angle(jaw.localRotation, Quaternion.identity) > 30f);
             Assert.Empty(Engine.Exceptions);
         }
 
