@@ -280,6 +280,7 @@ namespace Game.Tests
                 Assert.Equal(cohort == "EasierV1" || cohort == "FastTurn" ? 500f : 400f, Refs.localPlayer.snakeModule.GetTouchRotationSpeed());
                 Assert.All(snakes, s => Assert.Equal(cohort == "OnlyHeadMoves" ? SnakeMovementEnum.onlyHeadMoves : SnakeMovementEnum.lerpBodyParts, s.snakeModule.snakeMovementType));
                 Assert.Equal(cohort == "RemoveNewAISkins" ? "SnakeSkinsListOld" : "SnakeSkinsList", Refs.snakeSkinsListSO.name);
+                Assert.All(snakes.Where(s => s.IsAI()), s => Assert.Contains(s.snakeSkinModule.selectedSkin, Refs.snakeSkinsListSO.list));
                 Assert.Equal(cohort == "RemoveNewGrounds" ? 4 : 8, Refs.groundSkinsModule.list.Count);
                 int groups = cohort == "RemoveNewEnergy" ? 1 : cohort == "RemoveNewGrounds" ? 2 : 4;
                 Assert.Equal(groups, Refs.groundSkinsModule.list.Select(g => g.energySkinGroupSO).Distinct().Count());

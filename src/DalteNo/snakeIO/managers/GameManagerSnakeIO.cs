@@ -19,6 +19,8 @@ namespace Assets.com.DalteNo.snakeIO.managers
         private void OnEnable()
         {
             GameEventsCyborg.StartGamePlay += OnStartGamePlay;
+            // Before any Start, where each AI snake draws its first skin from the list this sets.
+            managersRefs.abTest_RemoveNewAISkins.TryCohortActions();
         }
 
         private void OnDisable()
@@ -68,7 +70,6 @@ namespace Assets.com.DalteNo.snakeIO.managers
             managersRefs.abTest_OldGUI.TryCohortActions();
             managersRefs.aBtest_Easier.TryCohortActions();
             managersRefs.abTest_OnlyHeadMoves.TryCohortActions();
-            managersRefs.abTest_RemoveNewAISkins.TryCohortActions();
             managersRefs.abTest_FastTurn.TryCohortActions();
 
             // Transforms sync automatically by default; ABTest_SyncTransforms can switch this off
