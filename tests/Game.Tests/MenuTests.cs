@@ -111,29 +111,24 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
-        /// <summary>Plays a run of about the given seconds of game time (in half-second frames, to be quick) and ends it.</summary>
-        static void PlayARunOf(float seconds)
+        /// <summary>Sets the clock time at which the menu first opened back by the given seconds, as if they had passed.</summary>
+        static void MenuFirstOpenedAgo(float seconds)
         {
-            Step("click", "Play");
-            Engine.FrameSeconds = 0.5f;
-            try { Engine.RunSeconds(seconds); }
-            finally { Engine.FrameSeconds = 1f / 60f; }
-            EndTheRun();
+            TimeyTracker.instance.SetStartTimeNoSave("StartLonger_PreTime", System.DateTime.Now.AddSeconds(-seconds));
+            TimeyTracker.instance.SaveAllData();
         }
 
         [Fact]
-        public void TheLongerStartShowsAfterTwoMinutesOfPlayAndStartsATenthOfTheWayIn()
+        public void TheLongerStartShowsTwoMinutesAfterTheFirstStartAndStartsATenthOfTheWayIn()
         {
             Options first = TestGame.Options();
             GameStart.Boot(first);
             Assert.False(StartLongerShown());
-            PlayARunOf(70f);
+            MenuFirstOpenedAgo(110f);
+            GameStart.Boot(TestGame.Again(first));
             Assert.False(StartLongerShown());
 
-            GameStart.Boot(TestGame.Again(first));
-            PlayARunOf(70f);
-            Assert.True(StartLongerShown());
-
+            MenuFirstOpenedAgo(121f);
             GameStart.Boot(TestGame.Again(first));
             Assert.True(StartLongerShown());
             Step("click", "StartLonger");
@@ -163,8 +158,7 @@ namespace Game.Tests
         {
             Options first = TestGame.Options();
             GameStart.Boot(first);
-            TimeyTracker.instance.SetAccumilatedTimeNoSave("StartLonger_PreTime", 130f);
-            TimeyTracker.instance.SaveAllData();
+            MenuFirstOpenedAgo(121f);
             foreach (string cohort in new[] { "OldGUI", "V3ArrowsGUI" })
             {
                 GameStart.Boot(TestGame.Again(first, "--cohort", cohort));
@@ -219,22 +213,6 @@ namespace Game.Tests
             GameStart.Boot(TestGame.Again(first));
             AchievementType points = ManagersRefs.instance.shopItems.GetAchievementTypeByID("Points_Achievement");
             Assert.Equal(5, points.savedData.achievementHighscore);
-            Assert.Empty(Engine.Exceptions);
-        }
-
-        [Fact]
-        public void TheTrackerCountsPlayTimeInStepsAndItsGateIsStrict()
-        {
-            GameStart.Boot(TestGame.Options());
-            TimeyTracker tracker = TimeyTracker.instance;
-            const string id = "StartLonger_PreTime";
-            Assert.Equal(0f, tracker.GetTrackedTimeObject(id).accumulatedTimeSeconds);
-
-            Engine.RunSeconds(9.5f);
-            Assert.Equal(10f, tracker.GetTrackedTimeObject(id).accumulatedTimeSeconds);
-            Assert.False(tracker.HasAccumilatedTimePassed(id, 10f));
-            Engine.RunSeconds(10f);
-            Assert.True(tracker.HasAccumilatedTimePassed(id, 10f));
             Assert.Empty(Engine.Exceptions);
         }
 

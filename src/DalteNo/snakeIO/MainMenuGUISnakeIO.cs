@@ -156,7 +156,7 @@ namespace Assets.com.DalteNo.snakeIO
             {
                 // The answer is computed once per enable and held in startLongerEnoughTimePassed.
                 // The 0.5 s check only re-reads ad availability.
-                bool hasTimePassed = timeyTracker.HasAccumilatedTimePassed(START_LONGER_AFTER_ID, START_LONGER_ONLY_SHOW_AFTER_SECONDS);
+                bool hasTimePassed = timeyTracker.HasTimePassed(START_LONGER_AFTER_ID, START_LONGER_ONLY_SHOW_AFTER_SECONDS);
                 if (hasTimePassed)
                 {
                     startLongerEnoughTimePassed = true;
@@ -332,12 +332,12 @@ namespace Assets.com.DalteNo.snakeIO
         #region event handle - used to show tips, only when achievement gui is hidden ( i.e. the game is available )
         public void OnShowedAchievementGUI()
         {
-            OMGuiSnakeIOMainMenu.instance.tipsLabel.gameObject.SetActive(false);
+            oMGuiSnakeIOMainMenu.tipsLabel.gameObject.SetActive(false);
         }
 
         public void OnHidedAchievementGUI()
         {
-            OMGuiSnakeIOMainMenu.instance.tipsLabel.gameObject.SetActive(true);
+            oMGuiSnakeIOMainMenu.tipsLabel.gameObject.SetActive(true);
         }
         #endregion
     }
