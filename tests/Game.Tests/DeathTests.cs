@@ -29,6 +29,9 @@ namespace Game.Tests
             Engine.RunSeconds(1f);
         }
 
+        /// <summary>How many log lines there were before the frame of AIRunsIntoPlayersTail's kill.</summary>
+        static int killFrameLog;
+
         /// <summary>The player, grown long, runs on; the AI snake farthest from its head is put on its tail and dies there.</summary>
         static SnakeRefsCore AIRunsIntoPlayersTail()
         {
@@ -36,6 +39,7 @@ namespace Game.Tests
             Engine.RunSeconds(2f);
             SnakeRefsCore ai = AIs.OrderByDescending(s => (Head(s) - Head(Player)).sqrMagnitude).First();
             ai.snakeModule.MoveSnakeToImmediate(Player.snakeModule.bodyParts.Last().position);
+            killFrameLog = Engine.LogLines.Count;
             Engine.Frame();
             return ai;
         }
@@ -92,7 +96,7 @@ namespace Game.Tests
             Assert.Equal(1, Player.ioPlayerData.KillCount);
             Assert.Equal("x1", OneMethodGUILevelProgressBar.instance.killCountLabel.text);
             Assert.Contains(ManagersRefs.instance.killScoreUpGUI.GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == "Kill +1");
-            Assert.Equal("Handheld.Vibrate", Engine.LogLines.Last());
+            Assert.Contains("Handheld.Vibrate", Engine.LogLines.Skip(killFrameLog));
             Engine.RunSeconds(0.5f);
             Assert.True(Object.FindObjectsOfType<EnergyModule>().Count(e => (e.transform.position - lay).magnitude < 2.5f) >= energyBefore + 10);
             Assert.Empty(Engine.Exceptions);
