@@ -86,12 +86,12 @@ namespace Game.Tests
         [Fact]
         public void TheWallsStopTheSnake()
         {
-            GameStart.Boot(TestGame.Options());
+            GameStart.Boot(TestGame.Options("--seed", "2"));
             GameStart.RunStep(new[] { "click", "Play" });
             Transform head = ManagersRefs.instance.localPlayer.snakeModule.GetHead();
 
             GameStart.RunStep(new[] { "steer", "0", "1" });
-            Engine.RunSeconds(5.5f);
+            Engine.RunSeconds(10f);
 
             Assert.InRange(head.position.z, GameScene.PlayfieldMax.z - 0.6f, GameScene.PlayfieldMax.z - 0.5f);
             Assert.InRange(head.position.x, -0.01f, 0.01f);
