@@ -12,8 +12,8 @@ public class TweenFloatCyborg : MonoBehaviour
 
     public void TweenFloat(float end, float duration)
     {
-        // Completing jumps the old tween to its end so current starts from that value; this throws
-        // before the first tween exists.
+        // Completing jumps the old tween to its end so current starts from that value; before the
+        // first tween there is nothing to complete, and Complete does nothing.
         tweener.Complete();//rewinding not needed here since its progressive value, and you are setting as you need
         // Starts from current, so chained calls continue smoothly from the last value.
         tweener = DOTween.To(SetX, current, end, duration);

@@ -1037,8 +1037,9 @@ namespace Assets.com.cyborgAssets.shop
                 OneMethodGUIButtonNotification.SaveHideNotificationStatic(localSAveID);
             }
             // Calling OnEnable reloads only when data is not yet loaded, because it passes true;
-            // the reset in-memory values are then saved.
+            // the locked-item lists are rebuilt from the reset values, which are then saved.
             OnEnable();
+            InitDictOfAchievementTypesToLockedItems();
 
             SaveAllData();
         }

@@ -56,6 +56,7 @@ namespace Game.Tests.Library
             Engine.RunSeconds(1.5f);
             Assert.Equal("12.345K", score.text);
             Assert.Equal(12345L, SaveGame.Load<long>("OLHighScore", 0));
+            Assert.Equal(12345L, Lib.Add<OLScoreManager>("NextScenesScore").Highscore);
 
             OLScoreEvents.LaunchOnStreakTimerUpdate(1f, 4f);
             Assert.Equal(0.75f, streakFill.fillAmount);

@@ -10,6 +10,8 @@ using Assets.com.DalteNo.snakeIO.managers.controlCenter;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.testing;
 using Assets.com.cyborg3dParty.safeAreaHelper;
+using Assets.com.cyborgAssets.gui.oneMethod;
+using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.time;
 using Assets.com.cyborgAssets.time.timeyTrackerSystem;
 using Assets.com.cyborgAssets.utils;
@@ -25,7 +27,7 @@ namespace Game.Tests.Library
     public class UtilityTests
     {
         [Fact]
-        public void HelpersAnswer_KeptObjectsOutliveASceneLoad_TimeyTrackerCountsOncePerIntervalAndSaves()
+        public void HelpersAnswer_KeptObjectsOutliveASceneLoad_AReloadedBoardOrBarReplacesTheKeptOne_TimeyTrackerCountsOncePerIntervalAndSaves()
         {
             TestGame.Fresh();
             Assert.Equal(new[] { "1,234", "2.5M", "3B", "4.2T" }, Array.ConvertAll(new[] { 1234d, 2500000d, 3e9, 4.2e12 }, StringFormatterCyborg.GetKMBTString));
@@ -38,7 +40,11 @@ namespace Game.Tests.Library
             Assert.False(PlatformInfo.IsAndroid_OR_IOS());
             Assert.InRange((UnifiedDateTime.Now() - DateTime.Now).TotalSeconds, -1, 1);
 
-            SceneRegistry.Register(1, "Level", () => new GameObject("LevelObject"));
+            SceneRegistry.Register(1, "Level", () =>
+            {
+                new GameObject("LevelObject").AddComponent<OMGUI_SnakeIO_InGameScoreBoard>();
+                new GameObject("LevelBar").AddComponent<OneMethodGUILevelProgressBar>();
+            });
             GameObject keeper = null, plain = null;
             TimeyTracker tracker = null;
             Engine.BuildDeferred(() =>
@@ -60,6 +66,8 @@ namespace Game.Tests.Library
             tracker.SetAccumilatedTimeNoSave("played", 0f);
             SceneManager.LoadScene(1);
             Engine.RunSeconds(3.5f);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<OMGUI_SnakeIO_InGameScoreBoard>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<OneMethodGUILevelProgressBar>());
             Assert.True(tracker.HasTimePassed("daily", 10f));
             Assert.False(tracker.HasTimePassed("daily", 30f));
             Assert.True(tracker.HasAccumilatedTimePassed("played", 2.5f));

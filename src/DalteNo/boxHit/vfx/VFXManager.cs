@@ -142,12 +142,12 @@ namespace Assets.com.DalteNo.boxHit.vfx
 
         [EditorButton]
 		public void PunchScaleKeepVolume(Transform _playerArt, float horizontalIncrease, float _duration){
-			// Read before rewind, so a call during a running punch builds on the mid-punch scale.
+			_playerArt.DORewind();//rewinds a possibly active tween
+			// Read after the rewind, so a call during a running punch starts from the rest scale.
 			var targetScale = _playerArt.transform.localScale;
 			targetScale.x = targetScale.x + horizontalIncrease;
 			targetScale.y = targetScale.y - horizontalIncrease;
 
-			_playerArt.DORewind();//rewinds a possibly active tween
 			// Two yoyo loops go out and back, ending at the starting scale.
 			_playerArt.DOScale(targetScale, _duration).SetLoops(2, LoopType.Yoyo);
 		}

@@ -33,7 +33,7 @@ namespace Assets.com.DalteNo.snakeIO.managers {
 				// Hides the placeholder meshes that only mark part positions in the editor.
 				for (int i = 0; i < bodyPartsList.Count; i++) {
 					var bodyPart = bodyPartsList[i];
-					var go = bodyPart.GetChild(0);
+					var go = bodyPart.childCount > 0 ? bodyPart.GetChild(0) : null;
 					if (go == null) {
 						continue;
 					}

@@ -71,7 +71,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
             Vector3 prevPartPosition = lastBodyPartTransform_1.position;
             prevPartPosition.y = 0;
-            Vector3 newPos = Vector3.Slerp(lastBodyPartTransform.position, prevPartPosition, lerpValue);
+            Vector3 newPos = Vector3.Lerp(lastBodyPartTransform.position, prevPartPosition, lerpValue);
             Quaternion newRot = Quaternion.Slerp(lastBodyPartTransform.rotation, lastBodyPartTransform_1.rotation, lerpValue);
 
             lastBodyPartTransform.SetPositionAndRotation(newPos, newRot);

@@ -136,9 +136,9 @@ namespace Assets.com.DalteNo.snakeIO.snake
                 //Modify FOV (inverse)
                 if(snakeRefsCore.playerType == PlayerType.LocalPlayer)
                 {
-                    // cameraZTranslationIncrement defaults to negative, so this counter falls and
-                    // stays below maxCameraDistance as the camera moves back.
-                    if (cameraTranslationCounter < maxCameraDistance)
+                    // cameraZTranslationIncrement defaults to negative, so this counter falls; its size
+                    // is held to maxCameraDistance as the camera moves back.
+                    if (Mathf.Abs(cameraTranslationCounter) < maxCameraDistance)
                     {
                         float zTranslation = relativePointsCounter * cameraZTranslationIncrement;
                         Assets.com.cyborgAssets.camera.CameraFollowCyborg.instance.TranslateInLocalSpace(0, 0, zTranslation);

@@ -142,6 +142,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
         public void CancelRecord()
         {
             saveClipOnDisable = false;
+            record = false;
             InitializeRecorder();
         }
 

@@ -37,8 +37,9 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
         private void Awake() {
             preBest = "最好 ";
             // Each new instance takes over the static reference, unlike the other overlays, so the
-            // last one loaded wins.
+            // last one loaded wins; the one kept from the last load goes.
             if (this.isSimpleSingleton) {
+                if (instance != null && instance != this) Destroy(instance.gameObject);
                 instance = this;
             }
 

@@ -13,8 +13,8 @@ namespace Assets.com.cyborgAssets.score.olScore
     {
         public static OLScoreManager instance;
         /// <summary>
-        /// Static, so it outlives scene reloads; the data is read from disk only once per run
-        /// unless forced.
+        /// Static, so it outlives scene reloads; LoadAllData(true) reads from disk only once per
+        /// run.
         /// </summary>
         public static bool isDataLoaded = false;
 
@@ -72,9 +72,9 @@ namespace Assets.com.cyborgAssets.score.olScore
         {
             // Assigned unconditionally in Awake, regardless of isSingleton.
             instance = this;
-            // If the load is skipped on later scenes, _score and _highscore keep their serialized
-            // inspector values instead of the saved ones.
-            LoadAllData(true);
+            // Loaded by every manager: the static flag outlives the scene, but the values it guards
+            // do not, so a later scene's manager would keep its inspector values instead.
+            LoadAllData(false);
             // The celebration is allowed only if a record already exists, so a first-ever score
             // triggers no fanfare.
             if (this.Highscore > 0)

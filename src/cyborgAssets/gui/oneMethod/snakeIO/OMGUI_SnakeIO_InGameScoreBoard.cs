@@ -41,6 +41,8 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.snakeIO
         {
             if (isSimpleSingleton)
             {
+                // A reloaded scene brings its own board, so the one kept from the last load goes.
+                if (instance != null && instance != this) Destroy(instance.gameObject);
                 instance = this;
             }
             // Persistence applies only when this object is a scene root, because DontDestroyOnLoad

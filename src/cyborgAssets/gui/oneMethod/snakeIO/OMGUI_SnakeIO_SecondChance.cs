@@ -123,8 +123,8 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.snakeIO
                     Debug.Log(go.name + "==********************==");
                     if ("MainCamera" == go.name)
                     {
-                        // Reads components of this object, not of the object named MainCamera.
-                        Component[] temps = GetComponents<Component>();
+                        // Logs the components of the object named MainCamera.
+                        Component[] temps = go.GetComponents<Component>();
                         foreach (Component temp in temps)
                         {
                             Debug.Log( temp.GetType() + "------------=============***************");
